@@ -1,0 +1,24 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using Boo.Lang;
+
+[Serializable]
+public class FieldBarrier : MonoBehaviour
+{
+	public virtual void  OnTriggerEnter( Collider other  )
+	{
+		Debug.Log(("Out of bounds!" + other.name));
+		
+		// Looks up the object by the entering collider's name, so that name must be unique in the
+		// scene.
+		var femalePlayer = GameObject.Find(other.name);
+		var malePlayer = GameObject.Find("SoccerPlayer");
+		
+		(femalePlayer.GetComponent("PlayerController") as PlayerController).outofbounds = 1;
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

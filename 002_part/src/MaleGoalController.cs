@@ -1,0 +1,191 @@
+using UnityEngine;
+using System.Collections;
+
+//Controls the emeny player behavior in Penalty-Kick Mode
+
+[System.Serializable]
+public class MaleGoalController : MonoBehaviour {
+	
+	public int ballDamage = 0;
+	public GameObject soccerball;
+	public GameObject soccerclone;
+	public int release;
+	public GameObject arrow;
+	public GameObject fakeBall;
+	public GameObject cannon;
+	public GameObject blocker;
+	public GameObject avatar;
+	public GameObject spawnPoint;
+	public GameObject avatarObj;
+	
+	public AnimationClip kickAnimation;
+	public AnimationClip walkAnimation;
+	public AnimationClip runAnimation;
+	public AnimationClip idleAnimation;
+	
+	public AnimationClip leftDribbleAnimation;
+	public AnimationClip left2idleAnimation;
+	public AnimationClip rightDribbleAnimation;
+	public AnimationClip right2idleAnimation;
+	public AnimationClip hitAnimation;
+	
+	public int dribbleLeft = 0;
+	public int left2idle = 0;
+	public int dribbleRight = 0;
+	public int right2idle = 0;
+	public int idle = 0;
+	public int kick = 0;
+	public int hit = 0;
+
+    public AvatarContainer AvaContainer;
+	
+	void Start()
+	{
+        AvaContainer.MaleObject.animation.Play("idleShort");
+	}
+	
+	public void kickBall()
+	{
+        AvaContainer.MaleObject.animation.Play("kick");
+	}
+	
+	public IEnumerator OnTriggerEnter ( Collider collision  )
+	{
+		Debug.Log("I was hit by something!: "+collision.gameObject.name);
+		if(collision.gameObject.name == "SoccerBallPhysicsAttack(Clone)")
+		{
+			(avatar.GetComponent("GoalPlayerMovement") as GoalPlayerMovement).playerEnergy = (avatar.GetComponent("GoalPlayerMovement") as GoalPlayerMovement).playerEnergy - ballDamage;
+			
+			// The wait runs after the energy is subtracted and does not stop further hits from
+			// lowering energy.
+			yield return new WaitForSeconds (1);
+		}
+	}
+
+    public void Update()
+    {
+        float currposx = this.transform.position.x;
+
+        // Keeps the blocker at the same x as this player every frame.
+        var blockerPos = this.blocker.transform.position;
+        blockerPos.x = currposx;
+        this.blocker.transform.position = blockerPos;
+
+        if (idle == 1)
+        {
+            dribbleLeft = 0;
+            dribbleRight = 0;
+            left2idle = 0;
+            right2idle = 0;
+            AvaContainer.MaleObject.animation.PlayQueued("idleShort", QueueMode.CompleteOthers);
+        }
+
+        // Sets idle, so the idle branch on the next frame clears all dribble flags again.
+        if (left2idle == 1)
+        {
+            dribbleLeft = 0;
+            AvaContainer.MaleObject.animation.wrapMode = WrapMode.Once;
+            AvaContainer.MaleObject.animation.PlayQueued(left2idleAnimation.name, QueueMode.CompleteOthers);
+            idle = 1;
+        }
+
+        if (right2idle == 1)
+        {
+            dribbleRight = 0;
+            AvaContainer.MaleObject.animation.wrapMode = WrapMode.Once;
+            AvaContainer.MaleObject.animation.PlayQueued(right2idleAnimation.name, QueueMode.CompleteOthers);
+            idle = 1;
+        }
+
+        if (dribbleLeft == 1)
+        {
+            idle = 0;
+            dribbleRight = 0;
+
+            if (this.transform.position.x > -2)
+            {
+                // Moves left at 1.75 units per second; at 60 fps that is about 0.029 units a
+                // frame.
+                var vel = this.transform.position.x - 1.75f * Time.deltaTime;
+                var bloc = this.transform.position;
+                bloc.x = vel;
+                this.transform.position = bloc;
+
+                // Spins the fake ball by changing the raw quaternion z component, not an angle in
+                // degrees.
+                var fakeRotate = fakeBall.transform.rotation.z - 25 * Time.deltaTime;
+                var fakeRot = fakeBall.transform.rotation;
+                fakeRot.z = fakeRotate;
+                fakeBall.transform.rotation = fakeRot;
+
+                // Clamps x at -2 so one frame's step cannot overshoot the left limit.
+                if (this.transform.position.x < -2)
+                {
+                    var blocka = -2;
+                    var blockal = this.transform.position;
+                    blockal.x = blocka;
+                    this.transform.position = blockal;
+                }
+
+
+                AvaContainer.MaleObject.animation["dribbleLeft"].speed = 1.35f;
+                AvaContainer.MaleObject.animation.wrapMode = WrapMode.Once;
+                AvaContainer.MaleObject.animation.CrossFade(leftDribbleAnimation.name);
+            }
+            // Pushes back right at 5 units per second whenever x is already past the left limit.
+            if (this.transform.position.x < -2)
+                this.transform.Translate(Vector3.right * 5 * Time.deltaTime);
+        }
+
+        if (dribbleRight == 1)
+        {
+            idle = 0;
+            dribbleLeft = 0;
+
+            // Mirror of the left dribble, with the range limited to x of 2 or less.
+            if (this.transform.position.x < 2)
+            {
+                var varel = this.transform.position.x + 1.75f * Time.deltaTime;
+                var blocr = this.transform.position;
+                blocr.x = varel;
+                this.transform.position = blocr;
+
+                var fakeRotate = fakeBall.transform.rotation.z + 25 * Time.deltaTime;
+                var fakeRot = fakeBall.transform.rotation;
+                fakeRot.z = fakeRotate;
+                fakeBall.transform.rotation = fakeRot;
+
+                if (this.transform.position.x > 2)
+                {
+                    var blocky = 2;
+                    var blockz = this.transform.position;
+                    blockz.x = blocky;
+                    this.transform.position = blockz;
+                }
+
+                AvaContainer.MaleObject.animation["dribbleRight"].speed = 1.35f;
+                AvaContainer.MaleObject.animation.wrapMode = WrapMode.Once;
+                AvaContainer.MaleObject.animation.CrossFade(rightDribbleAnimation.name);
+            }
+
+            if (this.transform.position.x > 2)
+                this.transform.Translate(Vector3.right * -5 * Time.deltaTime);
+        }
+
+        // Clears hit after one play, so each hit request shows the animation once.
+        if (hit == 1)
+        {
+            AvaContainer.MaleObject.animation["hit"].wrapMode = WrapMode.Once;
+            AvaContainer.MaleObject.animation.Play("hit");
+            hit = 0;
+        }
+
+        // kick is never cleared here, so kickBall restarts the kick clip every frame while it is
+        // set.
+        if (kick == 1)
+        {
+            kickBall();
+        }
+
+    }
+}
