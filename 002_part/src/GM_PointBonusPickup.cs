@@ -1,8 +1,6 @@
 using System;
 
 using UnityEngine;
-using Boo.Lang.Runtime;
-using Boo.Lang;
 
 [Serializable]
 public class GM_PointBonusPickup : MonoBehaviour
