@@ -1,0 +1,69 @@
+// Stand-in for the FingerGestures plug-in's global gesture events. There is no touch screen: each
+// frame it reads the first finger from the engine's input, which the start feeds from its typed
+// touch and mouse commands, and raises the events. A finger lifted where it went down is a tap; a
+// finger that moves is a drag.
+using UnityEngine;
+
+public static class FingerGestures
+{
+    public enum SwipeDirection { Right, Left, Up, Down }
+
+    public delegate void FingerDownEventHandler(int fingerIndex, Vector2 fingerPos);
+    public delegate void FingerUpEventHandler(int fingerIndex, Vector2 fingerPos, float timeHeldDown);
+    public delegate void TapEventHandler(Vector2 fingerPos);
+    public delegate void DragBeginEventHandler(Vector2 fingerPos, Vector2 startPos);
+    public delegate void DragMoveEventHandler(Vector2 fingerPos, Vector2 delta);
+
+    static FingerDownEventHandler fingerDown;
+    static FingerUpEventHandler fingerUp;
+    static TapEventHandler tap;
+    static DragBeginEventHandler dragBegin;
+    static DragMoveEventHandler dragMove;
+
+    // The engine forgets its frame listeners when it starts afresh, so each new listener here
+    // makes sure the frames are read.
+    public static event FingerDownEventHandler OnFingerDown { add { Listen(); fingerDown += value; } remove { fingerDown -= value; } }
+    public static event FingerUpEventHandler OnFingerUp { add { Listen(); fingerUp += value; } remove { fingerUp -= value; } }
+    public static event TapEventHandler OnTap { add { Listen(); tap += value; } remove { tap -= value; } }
+    public static event DragBeginEventHandler OnDragBegin { add { Listen(); dragBegin += value; } remove { dragBegin -= value; } }
+    public static event DragMoveEventHandler OnDragMove { add { Listen(); dragMove += value; } remove { dragMove -= value; } }
+
+    static bool down, dragging;
+    static Vector2 start, last;
+    static float downAt;
+
+    static void Listen()
+    {
+        Engine.FrameStarted -= ReadFinger;
+        Engine.FrameStarted += ReadFinger;
+    }
+
+    static void ReadFinger()
+    {
+        Vector2 at = Input.mousePosition;
+        if (Input.GetMouseButtonDown(0))
+        {
+            down = true;
+            dragging = false;
+            start = last = at;
+            downAt = Time.realtimeSinceStartup;
+            if (fingerDown != null) fingerDown(0, at);
+        }
+        if (down && (at.x != last.x || at.y != last.y))
+        {
+            if (!dragging)
+            {
+                dragging = true;
+                if (dragBegin != null) dragBegin(at, start);
+            }
+            if (dragMove != null) dragMove(at, at - last);
+            last = at;
+        }
+        if (down && !Input.GetMouseButton(0))
+        {
+            down = false;
+            if (fingerUp != null) fingerUp(0, at, Time.realtimeSinceStartup - downAt);
+            if (!dragging && tap != null) tap(at);
+        }
+    }
+}
