@@ -1,10 +1,6 @@
 using UnityEngine;
 
 using MiveVik.Common;
-using MiveVik.Common.SecureStore;
-using MiveVik.Common.Filesystem;
-using MiveVik.ClientAPI.Unity;
-using MiveVik.ClientAPI.v2_0;
 using MiveVik.Common.Security;
 
 
