@@ -297,7 +297,7 @@ namespace MiveVik.Data
 	{
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 		private int _ID;
-		private int _GenderID;
+		private System.Nullable<int> _GenderID;
 		private EntityRef<SiteGender> _SiteGender;
 		public SystemNameBank()
 		{
@@ -324,8 +324,8 @@ namespace MiveVik.Data
 		}
 		[DataMember(Order=2)]
 		[Description("[System].NameBank.GenderID: Associated GenderID")]
-		[Column(Storage="_GenderID", DbType="int NOT NULL")]
-		public int GenderID
+		[Column(Storage="_GenderID", DbType="int")]
+		public System.Nullable<int> GenderID
 		{
 			get
 			{
@@ -371,7 +371,7 @@ namespace MiveVik.Data
 					}
 					else
 					{
-						this._GenderID = default(int);
+						this._GenderID = default(System.Nullable<int>);
 					}
 					this.SendPropertyChanged("SiteGender");
 				}
