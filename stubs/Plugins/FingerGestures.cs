@@ -21,7 +21,7 @@ public static class FingerGestures
     static DragMoveEventHandler dragMove;
 
     // The engine forgets its frame listeners when it starts afresh, so each new listener here
-    // makes sure the frames are read.
+    // makes sure the frames are read, and the listeners of the run before it go.
     public static event FingerDownEventHandler OnFingerDown { add { Listen(); fingerDown += value; } remove { fingerDown -= value; } }
     public static event FingerUpEventHandler OnFingerUp { add { Listen(); fingerUp += value; } remove { fingerUp -= value; } }
     public static event TapEventHandler OnTap { add { Listen(); tap += value; } remove { tap -= value; } }
@@ -31,15 +31,27 @@ public static class FingerGestures
     static bool down, dragging;
     static Vector2 start, last;
     static float downAt;
+    static int frame;
 
     static void Listen()
     {
+        if (Time.frameCount < frame)
+        {
+            fingerDown = null;
+            fingerUp = null;
+            tap = null;
+            dragBegin = null;
+            dragMove = null;
+            down = false;
+        }
+        frame = Time.frameCount;
         Engine.FrameStarted -= ReadFinger;
         Engine.FrameStarted += ReadFinger;
     }
 
     static void ReadFinger()
     {
+        frame = Time.frameCount;
         Vector2 at = Input.mousePosition;
         if (Input.GetMouseButtonDown(0))
         {
