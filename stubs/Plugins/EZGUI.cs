@@ -40,7 +40,7 @@ public class AutoSpriteControlBase : MonoBehaviour
         {
             Debug.Log(name + " cannot be pressed now");
         }
-        else if (scriptWithMethodToInvoke != null && methodToInvoke != "")
+        else if (scriptWithMethodToInvoke != null && !string.IsNullOrEmpty(methodToInvoke))
         {
             scriptWithMethodToInvoke.Invoke(methodToInvoke, 0f);
         }

@@ -185,6 +185,12 @@ public class iTween : MonoBehaviour
                 break;
             case "audio":
                 AudioSource source = audio;
+                if (source == null)
+                {
+                    Debug.LogError("iTween: AudioTo needs an AudioSource on " + name);
+                    apply = p => { };
+                    break;
+                }
                 float fromVolume = source.volume, fromPitch = source.pitch;
                 float toVolume = Number("volume", fromVolume, args), toPitch = Number("pitch", fromPitch, args);
                 apply = p =>
