@@ -981,7 +981,7 @@ public class TdRunner : MonoBehaviour {
     }
 
     public static void ResumeRunningAgain(){
-        if(TdCompleteGame.GetGameMode() == TdGameMode.DEFEND){
+        if(TdCompleteGame.GetGameMode() == TdGameMode.RUN){
             _instance._state = State.Run;
             TdRunnerInput.Enable();
         }
