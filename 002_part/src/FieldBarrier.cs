@@ -13,7 +13,7 @@ public class FieldBarrier : MonoBehaviour
 		var femalePlayer = GameObject.Find(other.name);
 		var malePlayer = GameObject.Find("SoccerPlayer");
 		
-		(femalePlayer.GetComponent("PlayerController") as PlayerController).outofbounds = 1;
+		(femalePlayer.GetComponent("PlayerControllerNew") as PlayerControllerNew).outofbounds = 1;
 	}
 	
 	public virtual void Main()

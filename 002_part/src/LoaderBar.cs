@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The loading screen's bar. The scripts only hand it around and hide its object once a game is loaded.
+/// </summary>
+public class LoaderBar : MonoBehaviour
+{
+}
