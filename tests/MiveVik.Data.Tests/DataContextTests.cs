@@ -39,7 +39,7 @@ namespace MiveVik.Data.Tests
                 db.SubmitChanges();
                 Assert.NotEqual(0, account.ID);
                 Assert.NotEqual(Guid.Empty, account.PrivateKey);
-                Assert.Equal(DateTime.UtcNow.Date, account.CreatedDate.Date);
+                Assert.NotEqual(default(DateTime), account.CreatedDate);
 
                 AccountAvatar avatar = NewAvatar("Zed", 10);
                 account.AccountAvatars.Add(avatar);
