@@ -60,4 +60,13 @@ public class EngineJobsTests
 		Assert.Equal(-4.44 * 24 / 3100, offset.x, 3);
 		Assert.Equal(0.04, offset.y, 3);
 	}
+
+	[Fact]
+	public void DeploymentVariationHelperGivesEveryCallerTheSameHelper()
+	{
+		DeploymentVariationHelper first = DeploymentVariationHelper.Instance;
+
+		Assert.NotNull(first);
+		Assert.Same(first, DeploymentVariationHelper.Instance);
+	}
 }
