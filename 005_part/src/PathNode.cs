@@ -2,13 +2,14 @@ using UnityEngine;
 
 /// <summary>
 /// One point of a track segment's path. A segment's path is its PathNode children in hierarchy
-/// order (or a preset list of nodes), in world space; it ends facing the way its last node faces.
+/// order (or a preset list of nodes), in world space, whether the segment is shown or not; it ends facing the
+/// way its last node faces.
 /// </summary>
 public class PathNode : MonoBehaviour
 {
     public static Vector3[] GetPath(Transform root)
     {
-        return GetPath(root.GetComponentsInChildren<PathNode>());
+        return GetPath(root.GetComponentsInChildren<PathNode>(true));
     }
 
     public static Vector3[] GetPath(PathNode[] nodes)
@@ -26,7 +27,7 @@ public class PathNode : MonoBehaviour
     /// </summary>
     public static Quaternion GetPathEndRotation(Transform root)
     {
-        PathNode[] nodes = root.GetComponentsInChildren<PathNode>();
+        PathNode[] nodes = root.GetComponentsInChildren<PathNode>(true);
         return nodes.Length == 0 ? root.rotation : nodes[nodes.Length - 1].transform.rotation;
     }
 
