@@ -28,7 +28,6 @@ namespace UnityEngine
 		public WrapMode wrapMode { get; set; }
 		public bool enabled { get; set; }
 		public float length { get { return clip.length; } }
-		public float normalizedTime { get { return length > 0 ? time / length : 1; } }
 
 		internal AnimationState Copy() { return (AnimationState)MemberwiseClone(); }
 	}
@@ -60,7 +59,6 @@ namespace UnityEngine
 
 		public bool isPlaying { get { return _playing.Count > 0; } }
 		public bool IsPlaying(string name) { return _playing.Any(s => s.name == name); }
-		public int queuedCount { get { return _queue.Count; } }
 
 		public void AddClip(AnimationClip clip, string newName)
 		{
@@ -114,8 +112,6 @@ namespace UnityEngine
 			_playing.Clear();
 			_queue.Clear();
 		}
-
-		public void Stop(string name) { _playing.RemoveAll(s => s.name == name); }
 
 		void Begin(AnimationState state)
 		{
@@ -249,7 +245,6 @@ namespace UnityEngine
 
 		public Collider collider { get; private set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
@@ -263,8 +258,6 @@ namespace UnityEngine
 		public float mass { get; set; }
 		public bool useGravity { get; set; }
 		public bool isKinematic { get; set; }
-
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
@@ -406,8 +399,6 @@ namespace UnityEngine
 	public sealed class TrailRenderer : Renderer
 	{
 		public float startWidth { get; set; }
-		public float endWidth { get; set; }
-		public float time { get; set; }
 	}
 
 	public class Material : Object
@@ -419,7 +410,6 @@ namespace UnityEngine
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get; set; }
-		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
 
 		public void SetColor(string propertyName, Color color) { _colors[propertyName] = color; }
 		public Color GetColor(string propertyName)
@@ -438,8 +428,6 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public int width { get; set; }
-		public int height { get; set; }
 	}
 
 	public sealed class Texture2D : Texture { }
@@ -475,7 +463,5 @@ namespace UnityEngine
 
 	public sealed class Light : Behaviour
 	{
-		public Color color { get; set; }
-		public float intensity { get; set; }
 	}
 }

@@ -29,7 +29,8 @@
 //     collider boxes (Collider.center and size, scaled by the transform) start to overlap and one has a Rigidbody.
 //   Animation: AddClip(new AnimationClip { name = "kick", length = 1.2f }, "kick"), or just play a name: a clip
 //     that was never added is a blank placeholder one second long.
-//   Files: PlayerPrefs.FilePath and Engine.ResourcesFolder (default: Resources/ beside the program).
+//   Files: PlayerPrefs.FilePath and Engine.ResourcesFolder (default: beside the program); a test that must not
+//     see an earlier run's PlayerPrefs points FilePath at a fresh temporary file first.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -251,10 +251,6 @@ namespace UnityEngine
 		{
 			Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
 		}
-		public bool IsInvoking(string methodName)
-		{
-			return Engine.invokes.Any(i => i.owner == this && i.method == methodName);
-		}
 	}
 
 	public enum Space { World, Self }
@@ -270,7 +266,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; } }
 		public Quaternion localRotation { get { return _localRotation; } set { _localRotation = value; } }
 		public Vector3 localScale { get { return _localScale; } set { _localScale = value; } }
-		public Vector3 localEulerAngles { get { return _localRotation.eulerAngles; } set { _localRotation = Quaternion.Euler(value); } }
 
 		public Vector3 position
 		{
@@ -295,8 +290,6 @@ namespace UnityEngine
 		public Transform parent { get { return _parent; } set { SetParent(value, true); } }
 
 		public Transform root { get { return _parent == null ? this : _parent.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{

@@ -81,7 +81,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get; internal set; }
 		public static Vector3 acceleration { get; internal set; } = new Vector3(0, 0, -1);
 		public static int touchCount { get { return touchList.Count; } }
-		public static Touch[] touches { get { return touchList.ToArray(); } }
 		public static Touch GetTouch(int index) { return touchList[index]; }
 
 		public static bool GetKey(string name) { return held.Contains(Normalize(name)); }
@@ -134,24 +133,18 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>A 1024 x 768 screen.</summary>
 	public sealed class Screen
 	{
 		static Screen() { width = 1024; height = 768; }
 
 		public static int width { get; private set; }
 		public static int height { get; private set; }
-
-		public static void SetResolution(int width, int height, bool fullscreen)
-		{
-			Screen.width = width;
-			Screen.height = height;
-		}
 	}
 
 	public sealed class Debug
 	{
 		public static void Log(object message) { Engine.Print(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log("Warning: " + message); }
 		public static void LogError(object message) { Log("Error: " + message); }
 	}
 
@@ -201,8 +194,6 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
@@ -248,8 +239,6 @@ namespace UnityEngine
 
 	public class AsyncOperation
 	{
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1; } }
 	}
 
 	public sealed class Application
