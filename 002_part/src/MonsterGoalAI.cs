@@ -58,6 +58,7 @@ public class MonsterGoalAI : MonoBehaviour
 	{
 		if (other.name != "SoccerGoalPhysics(Clone)" || !other.GetComponent<DestroyMe>().GotHit())
 			return;
+		Debug.Log("Blocked!");
 		blockCheck = 1;
 		animation.Play("block");
 		(player.GetComponent("GoalPlayerMovement") as GoalPlayerMovement).blocked = 1;

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The menu system around the mini-games: it keeps the container that a running game's objects are put under,
-/// and brings in its own panels and loaders. The menu scene is not part of
-/// this program, so the panels it would show are reported; the goal game's loader loads the goal game afresh.
+/// takes the settings of a scene that comes in, and brings in its own panels and loaders. The menu scene is not
+/// part of this program, so the panels it would show are reported; the goal game's loader loads it afresh.
 /// </summary>
 public class SSMenuManager
 {

@@ -13,12 +13,14 @@ public static class FingerGestures
     public delegate void TapEventHandler(Vector2 fingerPos);
     public delegate void DragBeginEventHandler(Vector2 fingerPos, Vector2 startPos);
     public delegate void DragMoveEventHandler(Vector2 fingerPos, Vector2 delta);
+    public delegate void SwipeEventHandler(Vector2 startPos, SwipeDirection direction, float velocity);
 
     static FingerDownEventHandler fingerDown;
     static FingerUpEventHandler fingerUp;
     static TapEventHandler tap;
     static DragBeginEventHandler dragBegin;
     static DragMoveEventHandler dragMove;
+    static SwipeEventHandler swipe;
 
     // The engine forgets its frame listeners when it starts afresh, so each new listener here
     // makes sure the frames are read, and the listeners of the run before it go.
@@ -27,6 +29,7 @@ public static class FingerGestures
     public static event TapEventHandler OnTap { add { Listen(); tap += value; } remove { tap -= value; } }
     public static event DragBeginEventHandler OnDragBegin { add { Listen(); dragBegin += value; } remove { dragBegin -= value; } }
     public static event DragMoveEventHandler OnDragMove { add { Listen(); dragMove += value; } remove { dragMove -= value; } }
+    public static event SwipeEventHandler OnSwipe { add { Listen(); swipe += value; } remove { swipe -= value; } }
 
     static bool down, dragging;
     static Vector2 start, last;
@@ -42,6 +45,7 @@ public static class FingerGestures
             tap = null;
             dragBegin = null;
             dragMove = null;
+            swipe = null;
             down = false;
         }
         frame = Time.frameCount;
@@ -76,6 +80,12 @@ public static class FingerGestures
             down = false;
             if (fingerUp != null) fingerUp(0, at, Time.realtimeSinceStartup - downAt);
             if (!dragging && tap != null) tap(at);
+            Vector2 stroke = at - start;
+            float held = Time.realtimeSinceStartup - downAt;
+            // A quick stroke, at least 50 pixels in under a quarter of a second, is also a swipe.
+            if (dragging && swipe != null && stroke.magnitude >= 50 && held <= 0.25f)
+                swipe(start, Mathf.Abs(stroke.x) > Mathf.Abs(stroke.y) ? (stroke.x > 0 ? SwipeDirection.Right : SwipeDirection.Left)
+                    : stroke.y > 0 ? SwipeDirection.Up : SwipeDirection.Down, stroke.magnitude / held);
         }
     }
 }
