@@ -293,6 +293,7 @@ namespace UnityEngine
 
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
+			if (ReferenceEquals(newParent, _parent)) return;
 			Vector3 p = position, s = lossyScale;
 			Quaternion r = rotation;
 			if (_parent != null) _parent.children.Remove(this);
