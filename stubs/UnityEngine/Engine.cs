@@ -64,6 +64,9 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			// The objects of an earlier run are gone, as after a scene change: references kept to them compare to null.
+			foreach (GameObject go in objects)
+				foreach (Object o in go.components.Cast<Object>().Concat(new[] { go })) o.destroyed = true;
 			objects.Clear(); behaviours.Clear(); tickers.Clear(); invokes.Clear(); coroutines.Clear();
 			destroyQueue.Clear(); scenes.Clear(); sceneOrder.Clear(); deferred.Clear(); Exceptions.Clear();
 			deferDepth = 0; fixedAccumulator = 0; pendingLevel = null;
