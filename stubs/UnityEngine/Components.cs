@@ -323,9 +323,29 @@ namespace UnityEngine
 					{
 						Tell(a, "OnCollisionEnter", new Collision(b));
 						Tell(b, "OnCollisionEnter", new Collision(a));
+						Bounce(a, b);
+						Bounce(b, a);
 					}
 				}
 			_touching = touching;
+		}
+
+		/// <summary>
+		/// A moving body meeting a box that does not move turns back the part of its velocity that goes into the
+		/// box, on the axis where the two overlap least, at half its speed.
+		/// </summary>
+		static void Bounce(Collider mover, Collider other)
+		{
+			Rigidbody body = mover.attachedRigidbody;
+			if (body == null || body.isKinematic || (other.attachedRigidbody != null && !other.attachedRigidbody.isKinematic)) return;
+			Vector3 aMin = mover.Min, aMax = mover.Max, bMin = other.Min, bMax = other.Max, v = body.velocity;
+			float[] overlap = { Math.Min(aMax.x, bMax.x) - Math.Max(aMin.x, bMin.x), Math.Min(aMax.y, bMax.y) - Math.Max(aMin.y, bMin.y),
+				Math.Min(aMax.z, bMax.z) - Math.Max(aMin.z, bMin.z) };
+			float[] apart = { aMin.x + aMax.x - bMin.x - bMax.x, aMin.y + aMax.y - bMin.y - bMax.y, aMin.z + aMax.z - bMin.z - bMax.z };
+			float[] speed = { v.x, v.y, v.z };
+			int axis = overlap[0] < overlap[1] ? (overlap[0] < overlap[2] ? 0 : 2) : (overlap[1] < overlap[2] ? 1 : 2);
+			if (speed[axis] * apart[axis] < 0) speed[axis] *= -0.5f;
+			body.velocity = new Vector3(speed[0], speed[1], speed[2]);
 		}
 
 		static void Tell(Collider c, string message, object argument)

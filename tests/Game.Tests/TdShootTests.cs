@@ -19,6 +19,29 @@ public class TdShootTests
 	}
 
 	[Fact]
+	public void ABallThatMeetsARaisedBlockerBouncesOffAndDoesNotCount()
+	{
+		Td.Run("wait 0.2\n");
+		TdBallBlocker center = TdCourt.BlockerPattern.blockers[1];
+		TdCourt.BlockerPattern.StopSequence();
+		center.Prepare();
+		center.transform.localPosition = new Vector3(0, center.jumpHeight, 0);
+		Engine.Press("Play");
+		Engine.Run(13);
+		// As the start's drag command: a finger goes down, moves up for 0.2 s and lifts.
+		Engine.Touch(400, 300, TouchPhase.Began);
+		for (int i = 1; i <= 7; i++)
+		{
+			Engine.Step();
+			Engine.Touch(400, 300 + 15 * i, i < 7 ? TouchPhase.Moved : TouchPhase.Ended);
+		}
+		Engine.Run(3.5f);
+
+		Assert.Equal(1, TdShooterGame.Tries);
+		Assert.Equal(0, TdShooterGame.Baskets);
+	}
+
+	[Fact]
 	public void BlockersJumpInTheirPatternsOrder()
 	{
 		Td.Run("wait 0.2\n");
