@@ -18,6 +18,8 @@ public class TdFriend : MonoBehaviour
         }
         _side = Vector3.Dot(transform.position - TdRunner.CurrentPos, TdRunner.Instance.transform.right) >= 0f ? "right" : "left";
         _ball = TdRunner.PassBall(_side);
+        // The runner hides its ball before copying it, so the copy that flies has to be shown.
+        _ball.SetActive(true);
         iTween.MoveTo(_ball, iTween.Hash("position", transform.position, "time", PassTime,
             "oncomplete", "PassBack", "oncompletetarget", gameObject));
     }

@@ -11,8 +11,8 @@ using UnityEngine;
 /// are blank placeholders: a field the scene does not set by hand gets an object of its own, named as the
 /// field (see Fill). The player presses "Play" on the intro to start running (what the intro's state
 /// machine does after its RESET), and "Resume Game" on the menu to come back to a dismissed game.
-/// Keys: left/right change lanes, up jumps, down slides under; in the shoot stage a drag up from the
-/// middle of the screen jumps, and letting go throws (held longer throws further).
+/// Swipes left/right change lanes, up jumps, down slides under, a tap on a team-mate passes to him; in the
+/// shoot stage a drag up from the middle of the screen jumps, and letting go throws (held longer throws further).
 /// </summary>
 public partial class TdScene : Scene
 {
@@ -77,7 +77,7 @@ public partial class TdScene : Scene
 		var prefabs = new Dictionary<string, GameObject>
 		{
 			{ "Padding", Segment(Engine.NewPrefab("Padding"), 5) },
-			{ "Straight", Powerups(Segment(Engine.NewPrefab("Straight"), 10)) },
+			{ "Straight", Friend(Powerups(Segment(Engine.NewPrefab("Straight"), 10))) },
 			{ "Hurdle", Obstacle(Powerups(Segment(Engine.NewPrefab("Hurdle"), 10)), TdRunner.State.Jump) },
 			{ "Bar", Obstacle(Powerups(Segment(Engine.NewPrefab("Bar"), 10)), TdRunner.State.Duck) },
 			{ "LaneLeft", Obstacle(Powerups(Segment(Engine.NewPrefab("LaneLeft"), 10)), TdRunner.State.DodgeLeft) },
@@ -104,6 +104,15 @@ public partial class TdScene : Scene
 	{
 		Box(Add<TdPowerupSpawner>("Powerups", segment.transform, 0, 0, 2).gameObject, new Vector3(6, 3, 0.5f), true);
 		segment.GetComponent<TdTrackSegment>().powerUps = segment.GetComponentsInChildren<TdPowerupSpawner>(true);
+		return segment;
+	}
+
+	/// <summary>A team-mate beside the track, on the layer (31) that a tap looks for.</summary>
+	static GameObject Friend(GameObject segment)
+	{
+		GameObject friend = Add<TdFriend>("Friend", segment.transform, 2.5f, 0, 5).gameObject;
+		friend.layer = 31;
+		Box(friend, new Vector3(1, 2, 1), false).center = new Vector3(0, 1, 0);
 		return segment;
 	}
 

@@ -73,6 +73,20 @@ public class TdRunTests
 	}
 
 	[Fact]
+	public void TappingATeamMatePassesTheBallThatComesBackToTheRunner()
+	{
+		Td.Run("wait 0.5\npress Play\nwait 0.3\n");
+		Vector3 at = TdRunnerGame.Camera.WorldToScreenPoint(GameObject.Find("Friend").transform.position + Vector3.up);
+		Engine.Touch(at.x, at.y, TouchPhase.Began);
+		Engine.Step();
+		Engine.Touch(at.x, at.y, TouchPhase.Ended);
+		Engine.Step();
+		Assert.False(TdRunner.HasBall);
+		Engine.Run(1.1f);
+		Assert.True(TdRunner.HasBall);
+	}
+
+	[Fact]
 	public void AnObstacleCostsHealthUnlessTheRunnerIsInItsMove()
 	{
 		Td.Run("wait 0.5\npress Play\nwait 0.5\n");
