@@ -4,7 +4,7 @@ using UnityEngine;
 /// The HUD of the "td" scene: a panel manager ("UI") with the HUD and the main menu, the HUD's dialogs
 /// (Continue, PowerBand, PowerUpPurchase, Victory) and tutorials. Buttons are named for what they do or
 /// by the field that holds them: Pause, BtnResumeGame, BtnSound / BtnSoundMute, Use Power Up, Coins,
-/// Restart, Complete, Load Menu, ArrowBtns 0 / 1 (turn while shooting); in Continue: Continue Run, Give Up;
+/// Restart, Complete, Load Menu, Main Menu, Power Band, ArrowBtns 0 / 1 (turn while shooting); in Continue: Continue Run, Give Up;
 /// in PowerBand: PowerBandResume, PowerBandTryAgain, BtnPowerBandHealth / Speed / Accuracy / Time,
 /// BtnPowerBandBuy (all), Buy Speed, Buy Accuracy, Band Coins; in PowerUpPurchase: Buy Power Up, Close;
 /// the messages' OK and Close Message, the coin screen's Close Coins.
@@ -48,6 +48,8 @@ public partial class TdScene
 		Button(Obj("Restart", hud), Hud, "Button_RestartHelper");
 		Button(Obj("Complete", hud), Hud, "Button_Complete");
 		Button(Obj("Load Menu", hud), Hud, "Button_LoadMenuHelper");
+		Button(Obj("Main Menu", hud), Hud, "GUI_LoadMenu");
+		Button(Obj("Power Band", hud), Hud, "GUI_BringPowerBand");
 		Button(Hud.ArrowBtns[0], Hud, "Button_TurnLeft");
 		Button(Hud.ArrowBtns[1], Hud, "Button_TurnRight");
 		Button(Obj("Continue Run", cont), Runner, "ExtraLifeCallBack");
