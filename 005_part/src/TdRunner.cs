@@ -782,7 +782,7 @@ public class TdRunner : MonoBehaviour {
 	
 	public static void AddDistance(int amount) {
 		_instance.distanceTravelled += amount;
-		TdRunnerGame.AddDistance(_instance.distanceTravelled);
+		TdRunnerGame.AddDistance(amount);
 	}
 	
 	public bool Invincible = false;

@@ -65,6 +65,7 @@ public class TdRunTests
 
 		Assert.Contains("round 1 RUN, time 58, score", shown[1]);
 		Assert.DoesNotContain("distance 0,", shown[1]);
+		Assert.Equal(TdRunner.Instance.distanceTravelled, TdRunnerGame.Distance);
 		Assert.Contains("runner Jump in lane Center", shown[2]);
 		Assert.Contains("runner Run in lane Center", shown[3]);
 		Assert.Contains("in lane Left", shown[4]);
