@@ -1,11 +1,9 @@
-using System;
 using System.Globalization;
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
 /// What both phases of the goal game hold: the HUD and menus (GameMenuManager with its panels), the pop-ups
-/// (PlayerMessaging with its buttons), and the helpers that make objects and blank art.
+/// (PlayerMessaging with its buttons), and the helpers that make the avatar, bodies, buttons and clips.
 /// </summary>
 public abstract class GoalScene : Scene
 {
@@ -49,27 +47,6 @@ public abstract class GoalScene : Scene
 		return container;
 	}
 
-	protected static GameObject Obj(string name, Transform parent, float x = 0, float y = 0, float z = 0)
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent;
-		go.transform.localPosition = new Vector3(x, y, z);
-		return go;
-	}
-
-	protected static T Add<T>(string name, Transform parent, float x = 0, float y = 0, float z = 0) where T : Component
-	{
-		return Obj(name, parent, x, y, z).AddComponent<T>();
-	}
-
-	protected static Collider Box(GameObject go, float x, float y, float z, bool trigger = true)
-	{
-		var box = go.AddComponent<Collider>();
-		box.size = new Vector3(x, y, z);
-		box.isTrigger = trigger;
-		return box;
-	}
-
 	protected static Rigidbody Body(GameObject go, bool gravity)
 	{
 		var body = go.AddComponent<Rigidbody>();
@@ -95,45 +72,6 @@ public abstract class GoalScene : Scene
 		var clip = new AnimationClip { name = name, length = length };
 		animation.AddClip(clip, name);
 		return clip;
-	}
-
-	/// <summary>
-	/// The blank art, sound and GUI of a script: each public field of an engine or plug-in type that is still
-	/// empty gets an object (or asset) of its own named as the field, under the script's object, with a renderer
-	/// and an audio source; an array gets count of them.
-	/// </summary>
-	protected static void Fill(MonoBehaviour script, int count)
-	{
-		foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-		{
-			Type type = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-			if (f.GetValue(script) != null || !typeof(UnityEngine.Object).IsAssignableFrom(type)
-				|| (type.Assembly != typeof(GameObject).Assembly && type.Assembly != typeof(SpriteText).Assembly))
-				continue;
-			if (!f.FieldType.IsArray)
-			{
-				f.SetValue(script, Blank(type, f.Name, script.transform));
-				continue;
-			}
-			Array items = Array.CreateInstance(type, count);
-			for (int i = 0; i < count; i++) items.SetValue(Blank(type, f.Name + " " + i, script.transform), i);
-			f.SetValue(script, items);
-		}
-	}
-
-	static UnityEngine.Object Blank(Type type, string name, Transform parent)
-	{
-		if (!typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
-		{
-			var asset = (UnityEngine.Object)Activator.CreateInstance(type, true);
-			asset.name = name;
-			return asset;
-		}
-		GameObject go = Obj(name, parent);
-		go.AddComponent<Renderer>();
-		go.AddComponent<AudioSource>();
-		if (type == typeof(GameObject)) return go;
-		return go.GetComponent(type) ?? go.AddComponent(type);
 	}
 
 	protected static string N(float value) { return value.ToString("0.##", CultureInfo.InvariantCulture); }

@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -102,7 +100,7 @@ public partial class TdScene : Scene
 
 	static GameObject Powerups(GameObject segment)
 	{
-		Box(Add<TdPowerupSpawner>("Powerups", segment.transform, 0, 0, 2).gameObject, new Vector3(6, 3, 0.5f), true);
+		Box(Add<TdPowerupSpawner>("Powerups", segment.transform, 0, 0, 2).gameObject, 6, 3, 0.5f);
 		segment.GetComponent<TdTrackSegment>().powerUps = segment.GetComponentsInChildren<TdPowerupSpawner>(true);
 		return segment;
 	}
@@ -112,7 +110,7 @@ public partial class TdScene : Scene
 	{
 		GameObject friend = Add<TdFriend>("Friend", segment.transform, 2.5f, 0, 5).gameObject;
 		friend.layer = 31;
-		Box(friend, new Vector3(1, 2, 1), false).center = new Vector3(0, 1, 0);
+		Box(friend, 1, 2, 1, false).center = new Vector3(0, 1, 0);
 		return segment;
 	}
 
@@ -122,7 +120,7 @@ public partial class TdScene : Scene
 		var obstacle = Add<TdObstacle>("Obstacle " + required, segment.transform, 0, 0, 6);
 		obstacle.requiredAction = required;
 		obstacle.damage = 25;
-		Box(obstacle.gameObject, new Vector3(6, 3, 0.5f), true);
+		Box(obstacle.gameObject, 6, 3, 0.5f);
 		return segment;
 	}
 
@@ -139,7 +137,7 @@ public partial class TdScene : Scene
 		cock.gameObject.AddComponent<Animation>();
 		cock.clip = "Cock";
 		board.prepActions = new[] { cock };
-		Box(board.gameObject, new Vector3(6, 3, 0.5f), true);
+		Box(board.gameObject, 6, 3, 0.5f);
 		return segment;
 	}
 
@@ -149,7 +147,7 @@ public partial class TdScene : Scene
 		go.transform.parent = world;
 		Runner = go.AddComponent<TdRunner>();
 		go.AddComponent<Rigidbody>().isKinematic = true;
-		Box(go, new Vector3(0.8f, 1.8f, 0.8f), false).center = new Vector3(0, 0.9f, 0);
+		Box(go, 0.8f, 1.8f, 0.8f, false).center = new Vector3(0, 0.9f, 0);
 		Runner.avatar = Runner.Container = Avatar(go.transform);
 		Runner.bodyRoot = Runner.avatar.MaleObject;
 		Runner.ball = Obj("Running Ball", go.transform);
@@ -170,7 +168,7 @@ public partial class TdScene : Scene
 		Runner.CameraFOV.target = 60;
 		Runner.CameraSmoothFollow = cam.AddComponent<SmoothFollow>();
 		cam.AddComponent<SmoothLookAt>();
-		Fill(Runner, go.transform, 4);
+		Fill(Runner, 4);
 	}
 
 	/// <summary>The avatar model holder: a male and a female model, each with its animation and a ball in its ball holder.</summary>
@@ -198,76 +196,13 @@ public partial class TdScene : Scene
 
 	// --- helpers ---
 
-	static GameObject Obj(string name, Transform parent, float x = 0, float y = 0, float z = 0)
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent;
-		go.transform.localPosition = new Vector3(x, y, z);
-		return go;
-	}
-
-	static T Add<T>(string name, Transform parent, float x = 0, float y = 0, float z = 0) where T : Component
-	{
-		return Obj(name, parent, x, y, z).AddComponent<T>();
-	}
-
-	static Collider Box(GameObject go, Vector3 size, bool trigger)
-	{
-		var box = go.AddComponent<Collider>();
-		box.size = size;
-		box.isTrigger = trigger;
-		return box;
-	}
-
 	/// <summary>An EZ GUI button on the object that calls the method on the script when pressed.</summary>
 	static GameObject Button(GameObject go, MonoBehaviour script, string method)
 	{
 		var button = go.GetComponent<AutoSpriteControlBase>() ?? go.AddComponent<UIButton>();
 		button.scriptWithMethodToInvoke = script;
 		button.methodToInvoke = method;
-		if (go.collider == null) Box(go, Vector3.one, false);
+		if (go.collider == null) Box(go, 1, 1, 1, false);
 		return go;
-	}
-
-	/// <summary>
-	/// The blank art and sound of a script: each public field of an engine or GUI type that is still empty
-	/// gets an object named as the field under parent (where it says, else under the script's own object),
-	/// with a renderer and an audio source on each object; an array gets count of them.
-	/// </summary>
-	static void Fill(MonoBehaviour script, Transform parent, int count, Func<string, Transform> where = null)
-	{
-		foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-		{
-			Type type = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-			if (f.GetValue(script) != null || !typeof(UnityEngine.Object).IsAssignableFrom(type)
-				|| (type.Assembly != typeof(GameObject).Assembly && type.Assembly != typeof(SpriteText).Assembly))
-				continue;
-			Transform under = (where == null ? null : where(f.Name)) ?? parent;
-			if (!f.FieldType.IsArray)
-			{
-				f.SetValue(script, Blank(type, f.Name, under));
-				continue;
-			}
-			Array items = Array.CreateInstance(type, count);
-			for (int i = 0; i < count; i++) items.SetValue(Blank(type, f.Name + " " + i, under), i);
-			f.SetValue(script, items);
-		}
-	}
-
-	static UnityEngine.Object Blank(Type type, string name, Transform parent)
-	{
-		if (!typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
-		{
-			var asset = (UnityEngine.Object)Activator.CreateInstance(type, true);
-			asset.name = name;
-			return asset;
-		}
-		GameObject go = Obj(name, parent);
-		if (!typeof(Renderer).IsAssignableFrom(type)) go.AddComponent<Renderer>();
-		if (type != typeof(AudioSource)) go.AddComponent<AudioSource>();
-		if (type == typeof(GameObject)) return go;
-		if (type == typeof(Transform)) return go.transform;
-		if (typeof(AutoSpriteControlBase).IsAssignableFrom(type)) Box(go, Vector3.one, false);
-		return go.AddComponent(type);
 	}
 }

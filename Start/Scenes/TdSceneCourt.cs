@@ -19,13 +19,13 @@ public partial class TdScene
 		Court.target = Court.hoop.transform;
 		GameObject ring = Obj("Ring", Court.hoop.transform);
 		ring.tag = "Hoop";
-		Box(ring, new Vector3(1.5f, 0.8f, 1.5f), true);
+		Box(ring, 1.5f, 0.8f, 1.5f);
 		GameObject floor = Obj("Floor", court, 0, -0.5f, 15);
 		floor.tag = "Floor";
-		Box(floor, new Vector3(40, 1, 40), false);
+		Box(floor, 40, 1, 40, false);
 		GameObject death = Obj("Death", court, 0, -20, 15);
 		death.tag = "Death";
-		Box(death, new Vector3(400, 1, 400), false);
+		Box(death, 400, 1, 400, false);
 
 		Court.hoopLocations = Obj("Hoop Locations", court).transform;
 		HoopLocation("Hoop Stationary", TdHoopLocation.Style.Stationary, "Trunker_Position 1", 0);
@@ -43,7 +43,7 @@ public partial class TdScene
 		Court.ballPasser.ballOrigin = Obj("Trunk", Court.ballPasser.transform, 0, 2, 0).transform;
 		Court.ballPasser.ballOriginSnout = Obj("Snout", Court.ballPasser.transform, 0, 2.5f, 0.5f).transform;
 		Court.ballPasser.ball = Basketball();
-		Fill(Court.ballPasser, Court.ballPasser.transform, 1);
+		Fill(Court.ballPasser, 1);
 
 		var shooterGo = Obj("Shooter", world);
 		Shooter = shooterGo.AddComponent<TdShooter>();
@@ -51,7 +51,7 @@ public partial class TdScene
 		// Where the avatar's ball holder is when the runner stands on the shooting spot.
 		Shooter.ballOrigin = Obj("Ball Origin", shooterGo.transform, 0, 1.5f, 0.4f).transform;
 		Shooter.ballPassTo = Obj("Ball Pass To", shooterGo.transform, 0, 1.5f, 0.4f).transform;
-		Fill(Shooter, shooterGo.transform, 3);
+		Fill(Shooter, 3);
 
 		var shooterGame = Add<TdShooterGame>("Td Shooter Game", null);
 		shooterGame.gameObject.AddComponent<AudioSource>();
@@ -69,12 +69,12 @@ public partial class TdScene
 		shootCam.AddComponent<Camera>();
 		Game.TdShootSmoothFollow = shootCam.AddComponent<SmoothFollow>();
 		shooterGame.shooterCamera = shootCam.camera;
-		Fill(shooterGame, shooterGame.transform, 3);
+		Fill(shooterGame, 3);
 		Game.ShootCamTarget = Obj("Shoot Cam Target", court, 0, 1.5f, 3).transform;
 
 		var shooterInput = Add<TdShooterInput>("Td Shooter Input", null);
 		shooterInput.shootBtn = Obj("Shoot Button", shooterInput.transform);
-		Box(shooterInput.shootBtn, Vector3.one, false);
+		Box(shooterInput.shootBtn, 1, 1, 1, false);
 		Add<TdRunnerInput>("Td Runner Input", null);
 	}
 
@@ -104,8 +104,8 @@ public partial class TdScene
 			blocker.gameObject.AddComponent<TD_Blocker_Anim_Controller>();
 			blocker.jumpHeight = 2;
 			blocker.peakTime = 0.5f;
-			Box(Obj("Colliders", blocker.transform), new Vector3(1, 3, 0.5f), false).center = new Vector3(0, 1.5f, 0);
-			Fill(blocker, blocker.transform, 3);
+			Box(Obj("Colliders", blocker.transform), 1, 3, 0.5f, false).center = new Vector3(0, 1.5f, 0);
+			Fill(blocker, 3);
 			pattern.blockers[i] = blocker;
 		}
 	}
@@ -117,12 +117,12 @@ public partial class TdScene
 		var ball = go.AddComponent<TdBasketball>();
 		go.AddComponent<Rigidbody>();
 		go.AddComponent<AudioSource>();
-		Box(go, new Vector3(0.5f, 0.5f, 0.5f), false);
+		Box(go, 0.5f, 0.5f, 0.5f, false);
 		ball.trail = go.AddComponent<TrailRenderer>();
 		ball.trailRenderer = ball.trail;
 		ball.ball = Obj("Ball", go.transform);
 		ball.ballRenderer = ball.ball.AddComponent<Renderer>();
-		Fill(ball, go.transform, 3);
+		Fill(ball, 3);
 		return go;
 	}
 }

@@ -33,7 +33,7 @@ public partial class TdScene
 		Hud.BtnPowerBandTime = Add<UIStateToggleBtn>("BtnPowerBandTime", band);
 		Hud.BtnPowerBandBuy = Add<UIStateToggleBtn>("BtnPowerBandBuy", band);
 		Hud.HUDFailsMessages = new[] { "So close!", "Keep dribbling!" };
-		Fill(Hud, hud, 10, field => field.StartsWith("Cont") ? cont
+		Fill(Hud, 10, field => field.StartsWith("Cont") ? cont
 			: field.StartsWith("PowerBand") || field.StartsWith("PB") ? band : field == "PowerUpIcons" ? purchase : null);
 		Hud.BtnResumeGame.SetActive(false);
 		// Only a tutorial points these at something.
