@@ -2,6 +2,7 @@
 // with a length, and rigidbodies and colliders do plain physics; renderers, materials, audio, particles, lights
 // and cameras keep their state and draw or play nothing. Missing art and sound are blank placeholders.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -33,7 +34,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Plays named clips over time: one at a time, the queued ones after it.</summary>
-	public sealed class Animation : Behaviour
+	public sealed class Animation : Behaviour, IEnumerable
 	{
 		Dictionary<string, AnimationState> _states = new Dictionary<string, AnimationState>();
 		List<AnimationState> _playing = new List<AnimationState>();
@@ -112,6 +113,9 @@ namespace UnityEngine
 			_playing.Clear();
 			_queue.Clear();
 		}
+
+		/// <summary>The clips' states, as foreach over an Animation gives them.</summary>
+		public IEnumerator GetEnumerator() { return _states.Values.ToArray().GetEnumerator(); }
 
 		void Begin(AnimationState state)
 		{

@@ -1,6 +1,6 @@
 using System;
+using System.Globalization;
 using System.IO;
-using UnityEngine;
 using Xunit;
 
 // The stand-in engine is one static world, as Unity's is: the game's tests run one at a time.
@@ -9,56 +9,24 @@ using Xunit;
 public class EngineJobsTests
 {
 	[Fact]
-	public void StartRunsTheSmoothFovSceneAndShowsTheFieldOfViewEasingTowardItsTarget()
+	public void StartRunsThePreviewSceneWithTheCameraTheClipQueuersAndTheGround()
 	{
 		var output = new StringWriter();
-		int code = Program.Run("smoothfov", new StringReader("wait 1\n"), output);
+		int code = Program.Run("preview", new StringReader("wait 0.5\nwait 1\n"), output);
 
 		Assert.Equal(0, code);
-		// 30 frames, each moving a frame's time (1/30) of the gap from 60 toward 30.
-		double expected = 30 + 30 * Math.Pow(29.0 / 30, 30);
-		string shown = output.ToString().Split('\n')[1].Trim();
-		Assert.StartsWith("Main Camera: field of view ", shown);
-		Assert.Equal(expected, double.Parse(shown.Substring(27), System.Globalization.CultureInfo.InvariantCulture), 1);
-	}
-
-	[Theory]
-	[InlineData(typeof(playAllMale), "default", "default2DribbleLeft")]
-	[InlineData(typeof(playAllMonster), "shuffleLeft", "shuffleRight")]
-	[InlineData(typeof(playDiveMonster), "idle", "idle2Default")]
-	public void ClipQueuersPlayTheirClipsInTheOrderQueued(Type script, string first, string second)
-	{
-		Engine.Reset();
-		Animation animation = null;
-		Engine.LoadScene(() =>
-		{
-			var go = new GameObject("Avatar");
-			animation = go.AddComponent<Animation>();
-			go.AddComponent(script);
-		});
-
-		Engine.Step();
-		Assert.True(animation.IsPlaying(first));
-		Engine.Run(1); // placeholder clips last one second
-		Assert.True(animation.IsPlaying(second));
-	}
-
-	[Fact]
-	public void AnimatedGroundScrollsItsMaterialOffsetWithTime()
-	{
-		Engine.Reset();
-		Renderer renderer = null;
-		Engine.LoadScene(() =>
-		{
-			var go = new GameObject("Ground");
-			renderer = go.AddComponent<Renderer>();
-			go.AddComponent<animatedGroundTemp>();
-		});
-
-		Engine.Run(1);
-		Vector2 offset = renderer.materials[0].GetTextureOffset("_MainTex");
-		Assert.Equal(-4.44 * 24 / 3100, offset.x, 3);
-		Assert.Equal(0.04, offset.y, 3);
+		string[] shown = output.ToString().Replace("\r", "").Split('\n');
+		// 45 frames, each moving a frame's time (1/30) of the gap from 60 toward 30.
+		double expected = 30 + 30 * Math.Pow(29.0 / 30, 45);
+		Assert.StartsWith("Main Camera: field of view ", shown[7]);
+		Assert.Equal(expected, double.Parse(shown[7].Substring(27), CultureInfo.InvariantCulture), 1);
+		Assert.Equal("Male: plays default", shown[2]);
+		// Placeholder clips last one second, so after 1.5 s each body plays the second clip its script queued.
+		Assert.Equal("Male: plays default2DribbleLeft", shown[8]);
+		Assert.Equal("Monster: plays shuffleRight", shown[9]);
+		Assert.Equal("Diving Monster: plays idle2Default", shown[10]);
+		// 1.5 s at 4.44 * 24 / 3100 a second to the left and 0.04 a second up.
+		Assert.Equal("Ground: texture offset " + (-1.5 * 4.44 * 24 / 3100).ToString("F4", CultureInfo.InvariantCulture) + ", 0.0600", shown[11]);
 	}
 
 	[Fact]
