@@ -1246,8 +1246,8 @@ public class TdRunner : MonoBehaviour {
 	}
 	
 	private void NextTarget() {
-		// Every segment start adds TdTrack.Distance to the running total, which goes to
-		// TdRunnerGame.
+		// Every segment start adds TdTrack.Distance to the running total and hands the same amount,
+		// the distance just covered, on to TdRunnerGame.
 		AddDistance(TdTrack.Distance);
 		float speed = BaseSpeed;
 		float SpeedFactor = _speedFactor;
