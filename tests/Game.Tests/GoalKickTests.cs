@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -7,14 +8,9 @@ static class Goal
 {
 	public static string Run(string scene, string commands, params string[] prefs)
 	{
-		PlayerPrefs.FilePath = Path.GetTempFileName();
-		PlayerPrefs.SetInt("TUTORIAL_2", 1);
-		for (int i = 0; i < prefs.Length; i += 2) PlayerPrefs.SetInt(prefs[i], int.Parse(prefs[i + 1]));
-		GameServer.Account.SignIn(GameServer.Account.DataFile);
-		var output = new StringWriter();
-		Assert.Equal(0, Program.Run(scene, new StringReader(commands), output));
+		string output = FreshStart.Run(scene, commands, new[] { "TUTORIAL_2", "1" }.Concat(prefs).ToArray());
 		Assert.Empty(Engine.Exceptions);
-		return output.ToString();
+		return output;
 	}
 
 	/// <summary>The mole phase's totals, as a kick phase that follows it gets them.</summary>

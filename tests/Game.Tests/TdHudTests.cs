@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -15,12 +16,15 @@ public class TdHudTests
 	[Fact]
 	public void PauseFreezesTimeResumeRunsItAndTheSoundToggleIsKeptInPrefs()
 	{
-		Td.Run("wait 0.5\npress Play\nwait 0.5\n");
-		Press("Pause");
+		List<string> shown = Td.Shown(Td.Run("wait 0.5\npress Play\nwait 0.9\npress Pause\nwait 2\n"));
 		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(shown[1], shown[2]);
 		Press("BtnResumeGame");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Null(GameObject.Find("BtnResumeGame"));
+		int distance = TdRunnerGame.Distance;
+		Engine.Run(2);
+		Assert.NotEqual(distance, TdRunnerGame.Distance);
 
 		Press("BtnSound");
 		Assert.Equal(1, PlayerPrefs.GetInt("MUTED"));
@@ -82,24 +86,7 @@ public class TdHudTests
 	}
 
 	[Fact]
-	public void ALevelFailShowsTheStatsAndReplayStartsAfresh()
-	{
-		Td.Run("wait 0.5\npress Play\nwait 2.5\n");
-		int score = TdRunnerGame.Score;
-		TdRunner.Hit(500);
-		Press("Give Up");
-		Assert.NotNull(GameObject.Find("PowerBandTryAgain"));
-		Assert.Contains("PowerBandDistance: " + TdRunnerGame.Distance, Engine.Output.ToString());
-		Assert.Equal(score, PlayerPrefs.GetInt("7alltimescoreTD"));
-
-		Press("PowerBandTryAgain");
-		Assert.Equal(0, TdRunnerGame.Score);
-		Assert.Equal(60, TdRunnerGame.TimeLeft);
-		Assert.Equal(0, TdCompleteGame.TotalRound);
-	}
-
-	[Fact]
-	public void RestartAsksFirstAndLoadMenuDismissesTheGame()
+	public void RestartAsksFirstLoadMenuDismissesTheGameResumeGameBringsItBackAndCompleteEndsIt()
 	{
 		Td.Run("wait 0.5\npress Play\nwait 2.5\n");
 		Press("Restart");
@@ -110,5 +97,15 @@ public class TdHudTests
 		Press("Load Menu");
 		Assert.Contains("Menu: Panel Gear", Engine.Output.ToString());
 		Assert.False(TdCompleteGame.GameActive);
+		Assert.Null(GameObject.Find("Td Game"));
+
+		Press("Resume Game");
+		Assert.True(TdCompleteGame.GameActive);
+		Assert.NotNull(GameObject.Find("Td Game"));
+
+		Press("Pause", "BtnResumeGame", "Complete");
+		Engine.Run(0.6f);
+		Assert.Equal(TdRunner.State.Stop, TdRunner.CurrentState);
+		Assert.NotNull(GameObject.Find("Main_Menu"));
 	}
 }

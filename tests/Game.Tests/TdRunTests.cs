@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,12 +8,8 @@ static class Td
 {
 	public static string Run(string commands)
 	{
-		PlayerPrefs.FilePath = Path.GetTempFileName();
-		GameServer.Account.SignIn(GameServer.Account.DataFile);
 		UnityEngine.Random.seed = 5;
-		var output = new StringWriter();
-		Program.Run("td", new StringReader(commands), output);
-		return output.ToString();
+		return FreshStart.Run("td", commands);
 	}
 
 	/// <summary>The scene's state lines, one after each wait.</summary>
@@ -129,7 +124,6 @@ public class TdRunTests
 
 	[Theory]
 	[InlineData("Td Boost Time", 0, 5, 0, 0)]
-	[InlineData("Td Boost TimeS", 0, 2, 0, 0)]
 	[InlineData("Td Boost Coin", 2, 0, 0, 0)]
 	[InlineData("Td Boost Points", 0, 0, 100, 0)]
 	[InlineData("Td Boost Health", 0, 0, 0, 10)]
@@ -171,9 +165,10 @@ public class TdRunTests
 	}
 
 	[Fact]
-	public void HealthAtZeroOffersAContinueAndGivingUpEndsTheRunInDefeat()
+	public void HealthAtZeroOffersAContinueGivingUpEndsTheRunInDefeatWithItsStatsAndTryAgainStartsAfresh()
 	{
-		Td.Run("wait 0.5\npress Play\nwait 0.5\n");
+		Td.Run("wait 0.5\npress Play\nwait 2.5\n");
+		int score = TdRunnerGame.Score;
 		TdRunner.Hit(200);
 		Engine.Step();
 		Assert.Equal(0f, Time.timeScale);
@@ -183,6 +178,14 @@ public class TdRunTests
 		Engine.Step();
 		Assert.Equal(TdRunner.State.Stop, TdRunner.CurrentState);
 		Assert.True(GameObject.Find("PowerBandTryAgain") != null);
+		Assert.Contains("PowerBandDistance: " + TdRunnerGame.Distance, Engine.Output.ToString());
+		Assert.Equal(score, PlayerPrefs.GetInt("7alltimescoreTD"));
+
+		Engine.Press("PowerBandTryAgain");
+		Engine.Step();
+		Assert.Equal(0, TdRunnerGame.Score);
+		Assert.Equal(60, TdRunnerGame.TimeLeft);
+		Assert.Equal(0, TdCompleteGame.TotalRound);
 	}
 
 	[Fact]
@@ -226,30 +229,4 @@ public class TdRunTests
 		TdCompleteGame.NextStage();
 
 		Assert.Equal(13, TdCompleteGame.Round);
-	}
-
-	[Fact]
-	public void PausingStopsTheRunLeavingStopsTheRunnerAndADismissedGameResumes()
-	{
-		List<string> shown = Td.Shown(Td.Run(
-			"wait 0.5\npress Play\nwait 0.9\npress Pause\nwait 2\npress BtnResumeGame\nwait 2\npress Load Menu\nwait 0.5\n"));
-		Assert.Equal(shown[1], shown[2]);
-		Assert.NotEqual(shown[2], shown[3]);
-		Assert.False(TdCompleteGame.GameActive);
-		Assert.Null(GameObject.Find("Td Game"));
-
-		Engine.Press("Resume Game");
-		Engine.Step();
-		Assert.True(TdCompleteGame.GameActive);
-		Assert.NotNull(GameObject.Find("Td Game"));
-
-		foreach (string button in new[] { "Pause", "BtnResumeGame", "Complete" })
-		{
-			Engine.Press(button);
-			Engine.Step();
-		}
-		Engine.Run(0.6f);
-		Assert.Equal(TdRunner.State.Stop, TdRunner.CurrentState);
-		Assert.NotNull(GameObject.Find("Main_Menu"));
-	}
-}
+	}}

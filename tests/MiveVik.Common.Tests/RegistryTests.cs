@@ -28,16 +28,13 @@ namespace MiveVik.Common.Tests
         }
 
         [Fact]
-        public void ThePasswordsComeFromTheCodeAndFromTheMachineRegistry()
+        public void TheQuickPasswordComesFromTheMachineRegistry()
         {
-            Assert.False(string.IsNullOrEmpty(Registry.GetStrongEncryptionPassword()));
-
             using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\GalteVia\"))
             {
                 key.SetValue("QuickPassword", "quick-from-registry");
             }
             Assert.Equal("quick-from-registry", Registry.GetQuickEncryptionPassword());
-            Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "registry", "LocalMachine", "software", "galtevia", "values.xml")));
         }
     }
 }

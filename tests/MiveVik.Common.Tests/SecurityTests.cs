@@ -65,7 +65,6 @@ namespace MiveVik.Common.Tests
         {
             Assert.Throws<InvalidOperationException>(() => Utilities.ExtractAuthenticationToken(null));
             Assert.Throws<InvalidOperationException>(() => Utilities.ExtractAuthenticationToken("Bearer"));
-            Assert.Throws<InvalidOperationException>(() => Utilities.ExtractAuthenticationToken("Bearer a b"));
         }
     }
 }

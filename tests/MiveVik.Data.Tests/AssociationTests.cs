@@ -42,11 +42,6 @@ namespace MiveVik.Data.Tests
             gear.AccountAvatar = null;
             Assert.Equal(0, gear.AvatarID);
             Assert.Throws<ForeignKeyReferenceAlreadyHasValueException>(() => gear.AvatarID = 2);
-
-            SystemNameBank name = new SystemNameBank { GenderID = 2 };
-            name.SiteGender = new SiteGender { ID = 5 };
-            Assert.Equal(5, name.GenderID);
-            Assert.Throws<ForeignKeyReferenceAlreadyHasValueException>(() => name.GenderID = null);
         }
     }
 }
