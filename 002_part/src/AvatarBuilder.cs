@@ -4,6 +4,7 @@ using UnityEngine;
 /// Builds the signed-in avatar's body: of the male and the female body parents, the one of the avatar's gender
 /// is shown and the other hidden.
 /// </summary>
+[System.Serializable]
 public class AvatarBuilder : MonoBehaviour
 {
 	public GameObject MaleParent;

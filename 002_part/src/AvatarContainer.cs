@@ -4,6 +4,7 @@ using UnityEngine;
 /// Holds the avatar's two bodies, male and female, each with the ball it carries and that ball's holder. The
 /// signed-in avatar's gender picks the active ones.
 /// </summary>
+[System.Serializable]
 public class AvatarContainer : MonoBehaviour
 {
 	public GameObject MaleObject;
@@ -12,16 +13,37 @@ public class AvatarContainer : MonoBehaviour
 	public GameObject MaleBallController, FemaleBallController;
 	public AvatarBuilder Builder;
 
-	static bool Female { get { return ServiceManager.GetCurrentAvatarGender() == Gender.FEMALE; } }
+	static bool Female
+	{
+		get
+		{
+			return ServiceManager.GetCurrentAvatarGender() == Gender.FEMALE;
+		}
+	}
 
-	public GameObject GetActiveGender() { return Female ? FemaleObject : MaleObject; }
+	public GameObject GetActiveGender()
+	{
+		return Female ? FemaleObject : MaleObject;
+	}
 
-	public GameObject GetActiveBall() { return Female ? FemaleBall : MaleBall; }
+	public GameObject GetActiveBall()
+	{
+		return Female ? FemaleBall : MaleBall;
+	}
 
-	public GameObject GetActiveBallController() { return Female ? FemaleBallController : MaleBallController; }
+	public GameObject GetActiveBallController()
+	{
+		return Female ? FemaleBallController : MaleBallController;
+	}
 
 	/// <summary>Lets the active body's animation run again after DisableAnimator froze it.</summary>
-	public void EnableAnimator() { GetActiveGender().animation.enabled = true; }
+	public void EnableAnimator()
+	{
+		GetActiveGender().animation.enabled = true;
+	}
 
-	public void DisableAnimator() { GetActiveGender().animation.enabled = false; }
+	public void DisableAnimator()
+	{
+		GetActiveGender().animation.enabled = false;
+	}
 }

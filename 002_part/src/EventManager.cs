@@ -4,6 +4,7 @@ using System.Collections.Generic;
 /// The games' analytics events (level success and failure, new experience, rank up): each goes to Swrve as
 /// the event "category.name" with its value.
 /// </summary>
+[System.Serializable]
 public class EventManager
 {
 	public static void SendEvent(string eventName, string category, int value)

@@ -5,6 +5,7 @@ using UnityEngine;
 /// panels), the HUD's score, coins, health and time bars, the loader and the result panel's fields. The player
 /// registers itself as PlayerRef so that the menus can call it back.
 /// </summary>
+[System.Serializable]
 public class GameMenuManager : MonoBehaviour
 {
 	public static GameObject PlayerRef;
@@ -24,9 +25,15 @@ public class GameMenuManager : MonoBehaviour
 	static GameMenuManager instance;
 	static int iceBallsPurchased, speedPurchased;
 
-	void Awake() { instance = this; }
+	void Awake()
+	{
+		instance = this;
+	}
 
-	public static GameMenuManager GetInstance() { return instance; }
+	public static GameMenuManager GetInstance()
+	{
+		return instance;
+	}
 
 	public static void BringIn(string panel)
 	{
@@ -35,11 +42,20 @@ public class GameMenuManager : MonoBehaviour
 	}
 
 	/// <summary>Nothing animates here, so a panel brought in at once comes as any other.</summary>
-	public static void BringInImmediate(string panel) { BringIn(panel); }
+	public static void BringInImmediate(string panel)
+	{
+		BringIn(panel);
+	}
 
-	public static void BringInTut_2() { BringIn("Panel Tutorial 2"); }
+	public static void BringInTut_2()
+	{
+		BringIn("Panel Tutorial 2");
+	}
 
-	public void DismissTut_2() { Dismiss(); }
+	public void DismissTut_2()
+	{
+		Dismiss();
+	}
 
 	public static void Dismiss()
 	{
@@ -48,15 +64,30 @@ public class GameMenuManager : MonoBehaviour
 	}
 
 	/// <summary>The purchase panel of a game mode ("phase2": the ice balls).</summary>
-	public void GUI_BringPurchase(string mode) { BringIn("Panel Purchase " + mode); }
+	public void GUI_BringPurchase(string mode)
+	{
+		BringIn("Panel Purchase " + mode);
+	}
 
-	public static void NotEnoughCoins() { PlayerMessaging.BringMessage("Not enough Zoins", "You don't have enough Zoins for that.", ""); }
+	public static void NotEnoughCoins()
+	{
+		PlayerMessaging.BringMessage("Not enough Zoins", "You don't have enough Zoins for that.", "");
+	}
 
-	public static void SetGameMode(string mode) { GameMode = mode; }
+	public static void SetGameMode(string mode)
+	{
+		GameMode = mode;
+	}
 
-	public static void SetScore(int score) { instance.ScoreText.Text = score.ToString(); }
+	public static void SetScore(int score)
+	{
+		instance.ScoreText.Text = score.ToString();
+	}
 
-	public static void SetZoin(int zoins) { instance.ZoinText.Text = zoins.ToString(); }
+	public static void SetZoin(int zoins)
+	{
+		instance.ZoinText.Text = zoins.ToString();
+	}
 
 	/// <summary>The bar shows health out of 100; a punch shakes it, as for a hit.</summary>
 	public static void SetHealth(int health, bool punch)
@@ -66,20 +97,38 @@ public class GameMenuManager : MonoBehaviour
 	}
 
 	/// <summary>The time bar, from 0 to 1.</summary>
-	public static void SetProgress(float progress) { instance.ProgressBar.Value = progress; }
+	public static void SetProgress(float progress)
+	{
+		instance.ProgressBar.Value = progress;
+	}
 
-	public static void BringOutHUD(float time, float delay) { BringOut(instance.HUD, time, delay); }
+	public static void BringOutHUD(float time, float delay)
+	{
+		BringOut(instance.HUD, time, delay);
+	}
 
-	public static void BringOutBottomHUD(float time, float delay) { BringOut(instance.BottomHUD, time, delay); }
+	public static void BringOutBottomHUD(float time, float delay)
+	{
+		BringOut(instance.BottomHUD, time, delay);
+	}
 
 	static void BringOut(GameObject hud, float time, float delay)
 	{
 		iTween.ScaleTo(hud, iTween.Hash("y", 0f, "time", time, "delay", delay, "ignoretimescale", true));
 	}
 
-	public static void RemoveLoader() { instance.Loader.gameObject.SetActive(false); }
+	public static void RemoveLoader()
+	{
+		instance.Loader.gameObject.SetActive(false);
+	}
 
-	public static int GetIceBallsPurchased() { return iceBallsPurchased; }
+	public static int GetIceBallsPurchased()
+	{
+		return iceBallsPurchased;
+	}
 
-	public static int GetSpeedPurchased() { return speedPurchased; }
+	public static int GetSpeedPurchased()
+	{
+		return speedPurchased;
+	}
 }

@@ -4,6 +4,7 @@ using UnityEngine;
 /// A hand of the goalkeeper monster: it keeps locked on to its target and, while throwMode is 1, throws an
 /// attack ball at it every throwInterval seconds.
 /// </summary>
+[System.Serializable]
 public class LockOn : MonoBehaviour
 {
 	public int throwMode = 1;
@@ -13,7 +14,10 @@ public class LockOn : MonoBehaviour
 
 	float nextThrow;
 
-	void Start() { nextThrow = Time.time + throwInterval; }
+	void Start()
+	{
+		nextThrow = Time.time + throwInterval;
+	}
 
 	void Update()
 	{

@@ -7,6 +7,7 @@ using UnityEngine;
 /// it first is blocked and the player is told. It roars (roarCheck), dives (blockLeft, blockRight) and plays
 /// won, lost or idle. Its LockOn hands throw the attack balls. StopAI ends it at the end of the level.
 /// </summary>
+[System.Serializable]
 public class MonsterGoalAI : MonoBehaviour
 {
 	public GameObject player;
@@ -17,7 +18,10 @@ public class MonsterGoalAI : MonoBehaviour
 
 	float homeX;
 
-	void Start() { homeX = transform.position.x; }
+	void Start()
+	{
+		homeX = transform.position.x;
+	}
 
 	void Update()
 	{

@@ -6,6 +6,7 @@ using UnityEngine;
 /// and gas-mole count. When the phase's time is over it hands its totals to the kick phase (the static final
 /// fields), sets loadlevel to 1 and, once the screen has faded out, loads the kick phase.
 /// </summary>
+[System.Serializable]
 public class PlayerControllerNew : MonoBehaviour
 {
 	public static int finalPlayerScore, finalPlayerExp, finalMolesHit, moleCount;
@@ -93,7 +94,10 @@ public class PlayerControllerNew : MonoBehaviour
 		Invoke("LoadKickPhase", fadeTime);
 	}
 
-	void LoadKickPhase() { Application.LoadLevel(kickLevel); }
+	void LoadKickPhase()
+	{
+		Application.LoadLevel(kickLevel);
+	}
 
 	public void ApplyShield()
 	{
@@ -116,5 +120,8 @@ public class PlayerControllerNew : MonoBehaviour
 		Invoke("ClearBonusMessage", 2);
 	}
 
-	void ClearBonusMessage() { BonusText.Text = ""; }
+	void ClearBonusMessage()
+	{
+		BonusText.Text = "";
+	}
 }

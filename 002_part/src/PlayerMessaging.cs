@@ -6,6 +6,7 @@ using UnityEngine;
 /// continue screen, whose buttons call the player (GameMenuManager.PlayerRef) back; and the coins screen. A
 /// message with a tip key shows once: the key is kept in PlayerPrefs.
 /// </summary>
+[System.Serializable]
 public class PlayerMessaging : MonoBehaviour
 {
 	public GameObject MessagePanel, CloseButton, ContinuePanel, CoinsPanel;
@@ -15,7 +16,10 @@ public class PlayerMessaging : MonoBehaviour
 	GameObject target;
 	string method, closeMethod;
 
-	void Awake() { instance = this; }
+	void Awake()
+	{
+		instance = this;
+	}
 
 	public static void BringMessage(string title, string message, string tipKey, GameObject target = null, string method = null, bool showClose = true)
 	{
@@ -51,7 +55,10 @@ public class PlayerMessaging : MonoBehaviour
 		Debug.Log("PlayerMessaging: " + instance.ContinuePanel.name);
 	}
 
-	public static void OnContinueClose() { instance.ContinuePanel.SetActive(false); }
+	public static void OnContinueClose()
+	{
+		instance.ContinuePanel.SetActive(false);
+	}
 
 	void Show(GameObject panel, GameObject target, string method, string closeMethod)
 	{
@@ -64,9 +71,15 @@ public class PlayerMessaging : MonoBehaviour
 
 	// The panels' buttons.
 
-	public void Button_Ok() { Close(method); }
+	public void Button_Ok()
+	{
+		Close(method);
+	}
 
-	public void Button_Close() { Close(closeMethod); }
+	public void Button_Close()
+	{
+		Close(closeMethod);
+	}
 
 	void Close(string callback)
 	{
@@ -75,7 +88,13 @@ public class PlayerMessaging : MonoBehaviour
 		if (target != null && !string.IsNullOrEmpty(callback)) target.SendMessage(callback);
 	}
 
-	public void Button_Continue() { GameMenuManager.PlayerRef.SendMessage("ExtraLifeCallBack"); }
+	public void Button_Continue()
+	{
+		GameMenuManager.PlayerRef.SendMessage("ExtraLifeCallBack");
+	}
 
-	public void Button_GiveUp() { GameMenuManager.PlayerRef.SendMessage("DefeatCallBack"); }
+	public void Button_GiveUp()
+	{
+		GameMenuManager.PlayerRef.SendMessage("DefeatCallBack");
+	}
 }

@@ -5,15 +5,22 @@ using UnityEngine;
 /// takes the settings of a scene that comes in, and brings in its own panels and loaders. The menu scene is not
 /// part of this program, so the panels it would show are reported; the goal game's loader loads it afresh.
 /// </summary>
+[System.Serializable]
 public class SSMenuManager
 {
 	public const string GoalGameLevel = "moles";
 
 	static GameObject container;
 
-	public static GameObject GetContainer() { return container; }
+	public static GameObject GetContainer()
+	{
+		return container;
+	}
 
-	public static void SetContainer() { container = new GameObject("Game Container"); }
+	public static void SetContainer()
+	{
+		container = new GameObject("Game Container");
+	}
 
 	/// <summary>Takes the running game away with everything under its container.</summary>
 	public static void DeleteContainer()
@@ -22,12 +29,21 @@ public class SSMenuManager
 		container = null;
 	}
 
-	public static void BringInPanel(string panel, bool immediate) { Debug.Log("Menu: " + panel); }
+	public static void BringInPanel(string panel, bool immediate)
+	{
+		Debug.Log("Menu: " + panel);
+	}
 
 	/// <summary>A game scene hands its settings over as it comes in.</summary>
-	public static void ApplySceneSettings(SSSceneSettings settings) { Debug.Log("Menu: scene settings " + settings.name); }
+	public static void ApplySceneSettings(SSSceneSettings settings)
+	{
+		Debug.Log("Menu: scene settings " + settings.name);
+	}
 
-	public static void DismissTaxi() { Debug.Log("Menu: taxi dismissed"); }
+	public static void DismissTaxi()
+	{
+		Debug.Log("Menu: taxi dismissed");
+	}
 
 	public static void DisplayGMLoader()
 	{

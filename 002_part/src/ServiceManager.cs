@@ -5,8 +5,10 @@ using MiveVik.Data.Entities.Output.Account;
 /// gender, the rank table and the scores posted. The avatar handed out is the game's own copy: changes reach
 /// the server with UpdateAvatar.
 /// </summary>
+[System.Serializable]
 public class ServiceManager
 {
+	[System.Serializable]
 	public class Rank
 	{
 		public long ID;
@@ -30,10 +32,16 @@ public class ServiceManager
 		}
 	}
 
-	public static int GetCoins() { return Account.Coins; }
+	public static int GetCoins()
+	{
+		return Account.Coins;
+	}
 
 	/// <summary>Adds to the coin balance; a negative amount spends.</summary>
-	public static void UpdateCoins(int delta) { Account.UpdateCoins(delta); }
+	public static void UpdateCoins(int delta)
+	{
+		Account.UpdateCoins(delta);
+	}
 
 	public static Avatar GetCurrentAvatar()
 	{
@@ -43,10 +51,16 @@ public class ServiceManager
 	}
 
 	/// <summary>The avatar's gender: 1 male, Gender.FEMALE (2) female.</summary>
-	public static int GetCurrentAvatarGender() { return Account.Gender; }
+	public static int GetCurrentAvatarGender()
+	{
+		return Account.Gender;
+	}
 
 	/// <summary>Sends the avatar's experience and rank, as the game changed them, to the server.</summary>
-	public static void UpdateAvatar() { Account.UpdateAvatar(GetCurrentAvatar()); }
+	public static void UpdateAvatar()
+	{
+		Account.UpdateAvatar(GetCurrentAvatar());
+	}
 
 	/// <summary>The ranks by rising RequiredExperience, as the server lists them.</summary>
 	public static Rank[] GetRanks()
@@ -59,5 +73,8 @@ public class ServiceManager
 	}
 
 	/// <summary>Posts a finished game's score with two values of that game (the goal game: the level and 0).</summary>
-	public static void PostScore(int game, int score, int value1, int value2) { Account.PostScore(game, score, value1, value2); }
+	public static void PostScore(int game, int score, int value1, int value2)
+	{
+		Account.PostScore(game, score, value1, value2);
+	}
 }

@@ -4,6 +4,7 @@ using UnityEngine;
 /// The hit box on a mole's child object: a live mole that reaches the player costs the player damage energy,
 /// unless the shield is on. The players' own triggers play the hit.
 /// </summary>
+[System.Serializable]
 public class moleHit : MonoBehaviour
 {
 	public int damage = 10;
