@@ -17,7 +17,7 @@ namespace GameServer
 
 	public class PostedScore
 	{
-		public int Game, Score, Value1, Value2;
+		public int Score;
 	}
 
 	public class Account
@@ -58,7 +58,7 @@ namespace GameServer
 
 		public void PostScore(int game, int score, int value1, int value2)
 		{
-			Scores.Add(new PostedScore { Game = game, Score = score, Value1 = value1, Value2 = value2 });
+			Scores.Add(new PostedScore { Score = score });
 			Log("game " + game + " score " + score + " (" + value1 + ", " + value2 + ")");
 		}
 

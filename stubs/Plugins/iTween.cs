@@ -146,15 +146,12 @@ public class iTween : MonoBehaviour
                 break;
             case "scale":
                 Vector3 fromScale = transform.localScale;
-                Vector3 toScale = Axes(args["scale"] is Transform ? ((Transform)args["scale"]).localScale
-                    : args["scale"] != null ? (Vector3)args["scale"] : fromScale);
+                Vector3 toScale = Axes(args["scale"] != null ? (Vector3)args["scale"] : fromScale);
                 apply = p => transform.localScale = Vector3.Lerp(fromScale, toScale, p);
                 break;
             case "rotate":
                 Quaternion fromRotation = local ? transform.localRotation : transform.rotation;
-                object r = args["rotation"];
-                Quaternion toRotation = r is Transform ? ((Transform)r).rotation
-                    : r is Vector3 ? Quaternion.Euler(((Vector3)r).x, ((Vector3)r).y, ((Vector3)r).z) : (Quaternion)r;
+                Quaternion toRotation = (Quaternion)args["rotation"];
                 apply = p =>
                 {
                     Quaternion at = Quaternion.Lerp(fromRotation, toRotation, p);

@@ -17,7 +17,6 @@ namespace UnityEngine
 
 		/// <summary>Seconds; a placeholder clip lasts one second.</summary>
 		public float length { get; set; }
-		public WrapMode wrapMode { get; set; }
 	}
 
 	public sealed class AnimationState
@@ -58,12 +57,11 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isPlaying { get { return _playing.Count > 0; } }
 		public bool IsPlaying(string name) { return _playing.Any(s => s.name == name); }
 
 		public void AddClip(AnimationClip clip, string newName)
 		{
-			_states[newName] = new AnimationState { name = newName, clip = clip, speed = 1, wrapMode = clip.wrapMode == WrapMode.Default ? _wrapMode : clip.wrapMode };
+			_states[newName] = new AnimationState { name = newName, clip = clip, speed = 1, wrapMode = _wrapMode };
 		}
 
 		/// <summary>The clip's state; a name never added gets a blank one-second placeholder clip.</summary>
@@ -81,8 +79,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool Play() { return Play(clip.name); }
-
 		public bool Play(string animation)
 		{
 			_playing.Clear();
@@ -90,10 +86,8 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void CrossFade(string animation) { CrossFade(animation, 0.3f); }
-
 		/// <summary>Nothing is drawn, so the fade ends at once: the clip plays as with Play.</summary>
-		public void CrossFade(string animation, float fadeLength)
+		public void CrossFade(string animation)
 		{
 			if (!IsPlaying(animation)) Play(animation);
 		}
@@ -159,10 +153,9 @@ namespace UnityEngine
 
 	public sealed class AudioClip : Object
 	{
-		public float length { get; set; }
 	}
 
-	/// <summary>Keeps what it was told to play; no sound is made.</summary>
+	/// <summary>No sound is made.</summary>
 	public sealed class AudioSource : Behaviour
 	{
 		public AudioSource() { volume = 1; pitch = 1; }
@@ -171,15 +164,12 @@ namespace UnityEngine
 		public float volume { get; set; }
 		public float pitch { get; set; }
 		public bool mute { get; set; }
-		public bool loop { get; set; }
-		public bool isPlaying { get; private set; }
-		public AudioClip lastPlayed { get; private set; }
 
-		public void Play() { isPlaying = clip != null; lastPlayed = clip; }
+		public void Play() { }
 		public void PlayDelayed(float delay) { Play(); }
-		public void PlayOneShot(AudioClip clip) { lastPlayed = clip; }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { lastPlayed = clip; }
-		public void Stop() { isPlaying = false; }
+		public void PlayOneShot(AudioClip clip) { }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { }
+		public void Stop() { }
 	}
 
 	public sealed class AudioListener : Behaviour
@@ -263,17 +253,8 @@ namespace UnityEngine
 		public bool useGravity { get; set; }
 		public bool isKinematic { get; set; }
 
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			float dt = Time.fixedDeltaTime;
-			switch (mode)
-			{
-				case ForceMode.Force: velocity += force * (dt / mass); break;
-				case ForceMode.Impulse: velocity += force / mass; break;
-				case ForceMode.VelocityChange: velocity += force; break;
-				default: velocity += force * dt; break;
-			}
-		}
+		/// <summary>As ForceMode.VelocityChange, the only mode the game passes: the force is added to the velocity.</summary>
+		public void AddForce(Vector3 force, ForceMode mode) { velocity += force; }
 
 		public void AddTorque(Vector3 torque) { angularVelocity += torque * (Time.fixedDeltaTime / mass); }
 	}
@@ -413,7 +394,6 @@ namespace UnityEngine
 
 		public bool enabled { get; set; }
 		public Material material { get { return _material ?? (_material = new Material()); } set { _material = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 
 		/// <summary>One material unless a scene sets more.</summary>
 		public Material[] materials { get { return _materials ?? (_materials = new[] { material }); } set { _materials = value; } }
@@ -464,25 +444,21 @@ namespace UnityEngine
 		public override string ToString() { return text; }
 	}
 
-	/// <summary>Keeps its settings and whether it plays; no particle is drawn.</summary>
+	/// <summary>Keeps its settings; no particle is drawn.</summary>
 	public sealed class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
 		public float startLifetime { get; set; }
 		public float startSpeed { get; set; }
 		public float emissionRate { get; set; }
 		public float gravityModifier { get; set; }
 
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public class ParticleEmitter : Component
 	{
-		public bool emit { get; set; }
-		public int particleCount { get; private set; }
-
-		public void Emit() { particleCount++; }
+		public void Emit() { }
 	}
 
 	public sealed class Light : Behaviour

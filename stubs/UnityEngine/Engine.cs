@@ -177,9 +177,8 @@ namespace UnityEngine
 		public static void Touch(float x, float y, TouchPhase phase)
 		{
 			var at = new Vector2(x, y);
-			Vector2 before = Input.touchList.Count > 0 ? Input.touchList[0].position : at;
 			Input.touchList.Clear();
-			Input.touchList.Add(new Touch(0, at, at - before, phase));
+			Input.touchList.Add(new Touch(at, phase));
 			Mouse(x, y, phase == TouchPhase.Began ? true : phase == TouchPhase.Ended || phase == TouchPhase.Canceled ? false : (bool?)null);
 		}
 

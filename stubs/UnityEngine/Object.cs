@@ -152,15 +152,13 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls the method on every script of this object; logs an error when none has it.</summary>
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		public void SendMessage(string methodName)
 		{
 			bool received = false;
 			foreach (var b in components.OfType<MonoBehaviour>().ToArray())
-				if (!b.destroyed && Engine.Call(b, methodName, value == null ? new object[0] : new[] { value }))
+				if (!b.destroyed && Engine.Call(b, methodName, new object[0]))
 					received = true;
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if (!received)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
@@ -176,8 +174,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
@@ -191,13 +187,9 @@ namespace UnityEngine
 		public Collider collider { get { return gameObject.collider; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-		public ParticleSystem particleSystem { get { return gameObject.particleSystem; } }
-		public Camera camera { get { return gameObject.camera; } }
 
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() where T : Component { return gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
@@ -205,7 +197,6 @@ namespace UnityEngine
 			return gameObject.GetComponentsInChildren<T>(includeInactive);
 		}
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 
 		/// <summary>Called on a copy made by Instantiate after its fields were copied.</summary>
 		internal virtual void Cloned() { }
@@ -253,7 +244,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum Space { World, Self }
+	public enum Space { Self = 1 }
 
 	/// <summary>Position, rotation and scale relative to the parent; enumerates its children.</summary>
 	public class Transform : Component, IEnumerable
@@ -327,11 +318,7 @@ namespace UnityEngine
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
 
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-		}
+		public void Translate(Vector3 translation) { position += TransformDirection(translation); }
 
 		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
 		public void Rotate(Vector3 eulerAngles, Space relativeTo)
@@ -342,7 +329,6 @@ namespace UnityEngine
 		}
 
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
 		{
 			rotation = Quaternion.LookRotation(worldPosition - position, worldUp);

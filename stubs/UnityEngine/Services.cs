@@ -47,27 +47,19 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		internal Touch(int fingerId, Vector2 position, Vector2 deltaPosition, TouchPhase phase) : this()
+		internal Touch(Vector2 position, TouchPhase phase) : this()
 		{
-			this.fingerId = fingerId;
 			this.position = position;
-			this.deltaPosition = deltaPosition;
 			this.phase = phase;
-			tapCount = 1;
 		}
 
-		public int fingerId { get; private set; }
 		public Vector2 position { get; private set; }
-		public Vector2 deltaPosition { get; private set; }
 		public TouchPhase phase { get; private set; }
-		public int tapCount { get; private set; }
 	}
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		A = 97, D = 100, S = 115, W = 119,
 		UpArrow = 273, DownArrow, RightArrow, LeftArrow
 	}
 
@@ -85,7 +77,6 @@ namespace UnityEngine
 
 		public static bool GetKey(string name) { return held.Contains(Normalize(name)); }
 		public static bool GetKey(KeyCode key) { return held.Contains(Name(key)); }
-		public static bool GetKeyDown(string name) { return down.Contains(Normalize(name)); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(Name(key)); }
 		public static bool GetKeyUp(string name) { return up.Contains(Normalize(name)); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(Name(key)); }
@@ -94,12 +85,11 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 
-		/// <summary>Unity's key names: "left" for LeftArrow, "a" for A, "1" for Alpha1, "space" for Space.</summary>
+		/// <summary>Unity's key names: "left" for LeftArrow, "a" for A.</summary>
 		static string Name(KeyCode key)
 		{
 			string name = key.ToString();
 			if (name.EndsWith("Arrow")) return name.Substring(0, name.Length - 5).ToLowerInvariant();
-			if (name.StartsWith("Alpha")) return name.Substring(5);
 			return name.ToLowerInvariant();
 		}
 
@@ -118,7 +108,7 @@ namespace UnityEngine
 			{
 				Touch t = touchList[i];
 				if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) touchList.RemoveAt(i);
-				else touchList[i] = new Touch(t.fingerId, t.position, Vector2.zero, TouchPhase.Stationary);
+				else touchList[i] = new Touch(t.position, TouchPhase.Stationary);
 			}
 		}
 
@@ -172,7 +162,7 @@ namespace UnityEngine
 						string[] f = line.Split('\t');
 						if (f.Length != 3) continue;
 						string key = Unescape(f[0]), value = Unescape(f[2]);
-						_values[key] = f[1] == "i" ? int.Parse(value) : f[1] == "f" ? (object)float.Parse(value, System.Globalization.CultureInfo.InvariantCulture) : value;
+						_values[key] = f[1] == "i" ? int.Parse(value) : (object)value;
 					}
 				return _values;
 			}
@@ -189,8 +179,7 @@ namespace UnityEngine
 
 		public static void Save()
 		{
-			File.WriteAllLines(_path, Values.Select(p => Escape(p.Key) + "\t" + (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t"
-				+ Escape(p.Value is float ? ((float)p.Value).ToString("R", System.Globalization.CultureInfo.InvariantCulture) : p.Value.ToString())), Encoding.UTF8);
+			File.WriteAllLines(_path, Values.Select(p => Escape(p.Key) + "\t" + (p.Value is int ? "i" : "s") + "\t" + Escape(p.Value.ToString())), Encoding.UTF8);
 		}
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
@@ -203,21 +192,7 @@ namespace UnityEngine
 			return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
 		}
 
-		public static void SetFloat(string key, float value) { Set(key, value); }
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
-		public static float GetFloat(string key, float defaultValue)
-		{
-			object v;
-			return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
-		}
-
 		public static void SetString(string key, string value) { Set(key, value); }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue)
-		{
-			object v;
-			return Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
-		}
 	}
 
 	/// <summary>Text assets read from Engine.ResourcesFolder: "a/b" is the file a/b with any extension.</summary>
@@ -277,9 +252,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class AddComponentMenu : Attribute
 	{
-		public AddComponentMenu(string menuName) { componentMenu = menuName; }
-
-		public string componentMenu { get; private set; }
+		public AddComponentMenu(string menuName) { }
 	}
 
 	public sealed class GUISkin : Object { }
