@@ -38,6 +38,30 @@ public abstract class Scene
 		return box;
 	}
 
+	/// <summary>A child object, hidden.</summary>
+	protected static Transform Panel(string name, Transform parent)
+	{
+		GameObject panel = Obj(name, parent);
+		panel.SetActive(false);
+		return panel.transform;
+	}
+
+	/// <summary>
+	/// An EZ GUI button on the object (the one it has, else a new T) that calls the method on the script when
+	/// pressed, with a box unless it has a collider, and with a renderer if renderer says.
+	/// </summary>
+	protected static GameObject Button<T>(GameObject go, MonoBehaviour script, string method, bool renderer = false) where T : AutoSpriteControlBase
+	{
+		var button = go.GetComponent<AutoSpriteControlBase>() ?? go.AddComponent<T>();
+		button.scriptWithMethodToInvoke = script;
+		button.methodToInvoke = method;
+		if (go.collider == null) Box(go, 1, 1, 1, false);
+		if (renderer) go.AddComponent<Renderer>();
+		return go;
+	}
+
+	protected static GameObject Button(GameObject go, MonoBehaviour script, string method, bool renderer = false) { return Button<UIButton>(go, script, method, renderer); }
+
 	/// <summary>
 	/// The blank art, sound and GUI of a script: each public field of an engine or GUI type that is still empty
 	/// gets an object (or asset) of its own named as the field, under the script's object (or where says), with
@@ -78,5 +102,67 @@ public abstract class Scene
 		if (type == typeof(Transform)) return go.transform;
 		if (typeof(AutoSpriteControlBase).IsAssignableFrom(type)) Box(go, 1, 1, 1, false);
 		return go.AddComponent(type);
+	}
+
+	/// <summary>
+	/// The avatar's bodies, a male and a female each with its animation, in their container; with a builder (the
+	/// td game's), each body also has its animation controller and a ball in its ball holder.
+	/// </summary>
+	protected static AvatarContainer Avatar(Transform parent, string name = "Avatar Container", bool builder = false)
+	{
+		var container = Add<AvatarContainer>(name, parent);
+		if (builder) container.Builder = container.gameObject.AddComponent<AvatarBuilder>();
+		container.MaleObject = Model("Male", container.transform, builder);
+		container.FemaleObject = Model("Female", container.transform, builder);
+		if (!builder) return container;
+		container.Builder.MaleParent = container.MaleObject;
+		container.Builder.FemaleParent = container.FemaleObject;
+		container.MaleBallController = container.MaleObject.transform.Find("Ball Holder").gameObject;
+		container.FemaleBallController = container.FemaleObject.transform.Find("Ball Holder").gameObject;
+		container.MaleBall = container.MaleBallController.transform.Find("Ball").gameObject;
+		container.FemaleBall = container.FemaleBallController.transform.Find("Ball").gameObject;
+		return container;
+	}
+
+	static GameObject Model(string name, Transform parent, bool builder)
+	{
+		var model = Obj(name, parent);
+		model.AddComponent<Animation>();
+		if (!builder) return model;
+		model.AddComponent<TD_Avatar_Anim_Controller>();
+		Obj("Ball", Obj("Ball Holder", model.transform, 0, 1.5f, 0.4f).transform).AddComponent<Renderer>();
+		return model;
+	}
+
+	/// <summary>
+	/// The pop-ups (PlayerMessaging), their panels hidden: the message panel with its title and text, OK and close
+	/// buttons, the continue panel and the coin screen with its close button. names: the close button, the continue
+	/// panel, the coin screen, the title and the text. The goal game's (goal) make the texts last, have Continue and
+	/// Give Up buttons in the continue panel and a renderer on each button.
+	/// </summary>
+	protected static PlayerMessaging Messaging(string name, Transform parent, bool goal, params string[] names)
+	{
+		var messages = Add<PlayerMessaging>(name, parent);
+		Transform message = Panel("Message", messages.transform);
+		messages.MessagePanel = message.gameObject;
+		if (!goal) Texts(messages, names[3], names[4]);
+		Button(Obj("OK", message), messages, "Button_Ok", goal);
+		messages.CloseButton = Button(Obj(names[0], message), messages, "Button_Close", goal);
+		messages.ContinuePanel = Panel(names[1], messages.transform).gameObject;
+		if (goal)
+		{
+			Button(Obj("Continue", messages.ContinuePanel.transform), messages, "Button_Continue", true);
+			Button(Obj("Give Up", messages.ContinuePanel.transform), messages, "Button_GiveUp", true);
+		}
+		messages.CoinsPanel = Panel(names[2], messages.transform).gameObject;
+		Button(Obj("Close Coins", messages.CoinsPanel.transform), messages, "Button_Close", goal);
+		if (goal) Texts(messages, names[3], names[4]);
+		return messages;
+	}
+
+	static void Texts(PlayerMessaging messages, string title, string text)
+	{
+		messages.TitleText = Add<SpriteText>(title, messages.MessagePanel.transform);
+		messages.MessageText = Add<SpriteText>(text, messages.MessagePanel.transform);
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// What both phases of the goal game hold: the HUD and menus (GameMenuManager with its panels), the pop-ups
-/// (PlayerMessaging with its buttons), and the helpers that make the avatar, bodies, buttons and clips.
+/// (PlayerMessaging with its buttons), and the helpers that make bodies and clips.
 /// </summary>
 public abstract class GoalScene : Scene
 {
@@ -15,36 +15,13 @@ public abstract class GoalScene : Scene
 		Menu = Add<GameMenuManager>("Game Menu", null);
 		Menu.Panels = Add<UIPanelManager>("Panels", Menu.transform);
 		foreach (string panel in new[] { "Scoreboard 1 Panel", "Level Complete Panel", "Level Fail Panel", "Panel Tutorial 2", "Panel Purchase phase2" })
-			Obj(panel, Menu.Panels.transform).SetActive(false);
+			Panel(panel, Menu.Panels.transform);
 		Menu.Loader = Add<LoaderBar>("Loader", Menu.transform);
 		Menu.ScoreText = Add<SpriteText>("Score", Menu.transform);
 		Menu.Score = Add<SpriteText>("Result Score", Menu.transform);
 		Fill(Menu, 1);
 
-		Messages = Add<PlayerMessaging>("Player Messaging", null);
-		Messages.MessagePanel = Obj("Message", Messages.transform);
-		Button(Obj("OK", Messages.MessagePanel.transform), Messages, "Button_Ok");
-		Messages.CloseButton = Button(Obj("Close", Messages.MessagePanel.transform), Messages, "Button_Close");
-		Messages.ContinuePanel = Obj("Continue Screen", Messages.transform);
-		Button(Obj("Continue", Messages.ContinuePanel.transform), Messages, "Button_Continue");
-		Button(Obj("Give Up", Messages.ContinuePanel.transform), Messages, "Button_GiveUp");
-		Messages.CoinsPanel = Obj("Coins Screen", Messages.transform);
-		Button(Obj("Close Coins", Messages.CoinsPanel.transform), Messages, "Button_Close");
-		Messages.TitleText = Add<SpriteText>("Message Title", Messages.MessagePanel.transform);
-		Messages.MessageText = Add<SpriteText>("Message Text", Messages.MessagePanel.transform);
-		foreach (GameObject panel in new[] { Messages.MessagePanel, Messages.ContinuePanel, Messages.CoinsPanel })
-			panel.SetActive(false);
-	}
-
-	/// <summary>The avatar's bodies, each with its animation, in their container.</summary>
-	protected static AvatarContainer Avatar(Transform parent)
-	{
-		var container = Add<AvatarContainer>("Avatar Container", parent);
-		container.MaleObject = Obj("Male", container.transform);
-		container.FemaleObject = Obj("Female", container.transform);
-		container.MaleObject.AddComponent<Animation>();
-		container.FemaleObject.AddComponent<Animation>();
-		return container;
+		Messages = Messaging("Player Messaging", null, true, "Close", "Continue Screen", "Coins Screen", "Message Title", "Message Text");
 	}
 
 	protected static Rigidbody Body(GameObject go, bool gravity)
@@ -53,19 +30,6 @@ public abstract class GoalScene : Scene
 		body.useGravity = gravity;
 		return body;
 	}
-
-	/// <summary>An EZ GUI button on the object that calls the method on the script when pressed.</summary>
-	protected static GameObject Button<T>(GameObject go, MonoBehaviour script, string method) where T : AutoSpriteControlBase
-	{
-		var button = go.AddComponent<T>();
-		button.scriptWithMethodToInvoke = script;
-		button.methodToInvoke = method;
-		Box(go, 1, 1, 1, false);
-		go.AddComponent<Renderer>();
-		return go;
-	}
-
-	protected static GameObject Button(GameObject go, MonoBehaviour script, string method) { return Button<UIButton>(go, script, method); }
 
 	protected static AnimationClip Clip(Animation animation, string name, float length)
 	{
@@ -182,12 +146,12 @@ public class KickScene : GoalScene
 
 	UIBtnChangePanel PanelButton(string name, GameObject parent, string method)
 	{
-		return Button<UIBtnChangePanel>(Obj(name, parent.transform), Player, method).GetComponent<UIBtnChangePanel>();
+		return Button<UIBtnChangePanel>(Obj(name, parent.transform), Player, method, true).GetComponent<UIBtnChangePanel>();
 	}
 
 	UIListItem ListButton(string name, GameObject parent, string method)
 	{
-		return Button<UIListItem>(Obj(name, parent.transform), Player, method).GetComponent<UIListItem>();
+		return Button<UIListItem>(Obj(name, parent.transform), Player, method, true).GetComponent<UIListItem>();
 	}
 
 	static GameObject Ball(string name)

@@ -148,7 +148,7 @@ public partial class TdScene : Scene
 		Runner = go.AddComponent<TdRunner>();
 		go.AddComponent<Rigidbody>().isKinematic = true;
 		Box(go, 0.8f, 1.8f, 0.8f, false).center = new Vector3(0, 0.9f, 0);
-		Runner.avatar = Runner.Container = Avatar(go.transform);
+		Runner.avatar = Runner.Container = Avatar(go.transform, "Avatar", true);
 		Runner.bodyRoot = Runner.avatar.MaleObject;
 		Runner.ball = Obj("Running Ball", go.transform);
 		Runner.ball.AddComponent<Renderer>();
@@ -169,40 +169,5 @@ public partial class TdScene : Scene
 		Runner.CameraSmoothFollow = cam.AddComponent<SmoothFollow>();
 		cam.AddComponent<SmoothLookAt>();
 		Fill(Runner, 4);
-	}
-
-	/// <summary>The avatar model holder: a male and a female model, each with its animation and a ball in its ball holder.</summary>
-	static AvatarContainer Avatar(Transform parent)
-	{
-		var container = Add<AvatarContainer>("Avatar", parent);
-		container.Builder = container.gameObject.AddComponent<AvatarBuilder>();
-		container.Builder.MaleParent = container.MaleObject = Model("Male", container.transform);
-		container.Builder.FemaleParent = container.FemaleObject = Model("Female", container.transform);
-		container.MaleBallController = container.MaleObject.transform.Find("Ball Holder").gameObject;
-		container.FemaleBallController = container.FemaleObject.transform.Find("Ball Holder").gameObject;
-		container.MaleBall = container.MaleBallController.transform.Find("Ball").gameObject;
-		container.FemaleBall = container.FemaleBallController.transform.Find("Ball").gameObject;
-		return container;
-	}
-
-	static GameObject Model(string name, Transform parent)
-	{
-		var model = Obj(name, parent);
-		model.AddComponent<Animation>();
-		model.AddComponent<TD_Avatar_Anim_Controller>();
-		Obj("Ball", Obj("Ball Holder", model.transform, 0, 1.5f, 0.4f).transform).AddComponent<Renderer>();
-		return model;
-	}
-
-	// --- helpers ---
-
-	/// <summary>An EZ GUI button on the object that calls the method on the script when pressed.</summary>
-	static GameObject Button(GameObject go, MonoBehaviour script, string method)
-	{
-		var button = go.GetComponent<AutoSpriteControlBase>() ?? go.AddComponent<UIButton>();
-		button.scriptWithMethodToInvoke = script;
-		button.methodToInvoke = method;
-		if (go.collider == null) Box(go, 1, 1, 1, false);
-		return go;
 	}
 }

@@ -67,21 +67,6 @@ public partial class TdScene
 		Button(Obj("Buy Power Up", purchase), Hud, "Button_BuyPowerUp");
 		Button(Obj("Close", purchase), Hud, "Button_ClosePowerUpPurchase");
 
-		var messages = Add<PlayerMessaging>("Messages", ui.transform);
-		messages.MessagePanel = Panel("Message", messages.transform).gameObject;
-		messages.TitleText = Add<SpriteText>("Title", messages.MessagePanel.transform);
-		messages.MessageText = Add<SpriteText>("Text", messages.MessagePanel.transform);
-		Button(Obj("OK", messages.MessagePanel.transform), messages, "Button_Ok");
-		messages.CloseButton = Button(Obj("Close Message", messages.MessagePanel.transform), messages, "Button_Close");
-		messages.ContinuePanel = Panel("Continue Offer", messages.transform).gameObject;
-		messages.CoinsPanel = Panel("Coin Screen", messages.transform).gameObject;
-		Button(Obj("Close Coins", messages.CoinsPanel.transform), messages, "Button_Close");
-	}
-
-	static Transform Panel(string name, Transform parent)
-	{
-		GameObject panel = Obj(name, parent);
-		panel.SetActive(false);
-		return panel.transform;
+		Messaging("Messages", ui.transform, false, "Close Message", "Continue Offer", "Coin Screen", "Title", "Text");
 	}
 }
