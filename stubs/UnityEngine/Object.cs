@@ -321,12 +321,7 @@ namespace UnityEngine
 		public void Translate(Vector3 translation) { position += TransformDirection(translation); }
 
 		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
-		public void Rotate(Vector3 eulerAngles, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulerAngles);
-			if (relativeTo == Space.Self) _localRotation = _localRotation * q;
-			else rotation = q * rotation;
-		}
+		public void Rotate(Vector3 eulerAngles, Space relativeTo) { _localRotation = _localRotation * Quaternion.Euler(eulerAngles); }
 
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
