@@ -3,6 +3,9 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using Xunit;
 
+// Mono's runtime at times crashes when two test classes load their first types at once: they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace System.Runtime.CompilerServices
 {
     [AttributeUsage(AttributeTargets.Method)]
