@@ -44,13 +44,14 @@ namespace MiveVik.Common
         {
             if (string.IsNullOrEmpty(_quickEncryptionPassword))
             {
-                var configuration = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\GalteVia\");
+                var configuration = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\GalteVia\");
                 if (configuration == null)
                 {
                     throw new InvalidOperationException("Registry entry cannot be null at this point.");
                 }
 
-                _quickEncryptionPassword = configuration.GetValue("QuickPassword").ToString();
+                _quickEncryptionPassword = configuration.GetValue("QuickPassword")?.ToString();
+                configuration.Close();
             }
 
             return _quickEncryptionPassword;

@@ -33,6 +33,12 @@ namespace MiveVik.Common.Tests
         [Fact]
         public void TheQuickPasswordComesFromTheMachineRegistry()
         {
+            Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\GalteVia", false);
+            Assert.Throws<InvalidOperationException>(() => Registry.GetQuickEncryptionPassword());
+            Assert.Null(Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\GalteVia\"));
+            Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\GalteVia\").Close();
+            Assert.Null(Registry.GetQuickEncryptionPassword());
+
             using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\GalteVia\"))
             {
                 key.SetValue("QuickPassword", "quick-from-registry");

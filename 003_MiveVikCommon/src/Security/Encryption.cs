@@ -57,6 +57,7 @@ namespace MiveVik.Common.Security
 
             MemoryStream ms;
             CryptoStream cs;
+            using (aes)
             using (ms = new MemoryStream())
             {
                 using (cs = new CryptoStream(ms, aes.CreateEncryptor(), CryptoStreamMode.Write))
@@ -71,10 +72,10 @@ namespace MiveVik.Common.Security
             }
         }
 
-        public string DecryptAESFromBase64<T>(string input)
+        public T DecryptAESFromBase64<T>(string input)
         {
             ValidateInstance();
-            return DecryptAESFromBase64(Serializer.Serialize<string>(input));
+            return Serializer.Deserialize<T>(DecryptAESFromBase64(input));
         }
         
         public string DecryptAESFromBase64(string input)
@@ -103,6 +104,7 @@ namespace MiveVik.Common.Security
 
             MemoryStream ms;
             CryptoStream cs;
+            using (aes)
             using (ms = new MemoryStream())
             {
                 using (cs = new CryptoStream(ms, aes.CreateDecryptor(), CryptoStreamMode.Write))

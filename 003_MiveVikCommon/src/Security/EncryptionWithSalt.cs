@@ -25,7 +25,7 @@ namespace MiveVik.Common.Security
             return insertSaltWithEncrypted(encrypted, salt);
         }
 
-        public static string Decrypt<T>(string password, string encryptedWithSalt)
+        public static T Decrypt<T>(string password, string encryptedWithSalt)
         {
             byte[] salt = null;
             string encrypted = null;

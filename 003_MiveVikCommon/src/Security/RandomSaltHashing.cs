@@ -29,11 +29,13 @@ namespace MiveVik.Common.Security
         /// </summary>
         public static byte[] GetRandomSalt()
         {
-            int saltSize = random.Next(MIN_SALT_SIZE, MAX_SALT_SIZE);
+            int saltSize;
+            lock (random)
+                saltSize = random.Next(MIN_SALT_SIZE, MAX_SALT_SIZE);
             byte[] salt = new byte[saltSize];
 
-            RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider();
-            rng.GetNonZeroBytes(salt);
+            using (RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider())
+                rng.GetNonZeroBytes(salt);
 
             return salt;
         }
