@@ -20,9 +20,9 @@ public class SmoothFOV : MonoBehaviour
 		{
 		if ((cam.fieldOfView != target))
 			{
-			// Moves a frame-time fraction of the remaining gap, e.g. 0.02 s takes FOV 60 toward 30
-			// to 59.4.
-			cam.fieldOfView = Mathf.Lerp(cam.fieldOfView, target, Time.smoothDeltaTime);
+			// Moves damping times a frame-time fraction of the remaining gap, e.g. 0.02 s with the
+			// damping of 6 takes FOV 60 toward 30 to 56.4.
+			cam.fieldOfView = Mathf.Lerp(cam.fieldOfView, target, Time.smoothDeltaTime * damping);
 			}
 		}
 

@@ -16,8 +16,8 @@ public class EngineJobsTests
 
 		Assert.Equal(0, code);
 		string[] shown = output.ToString().Replace("\r", "").Split('\n');
-		// 45 frames, each moving a frame's time (1/30) of the gap from 60 toward 30.
-		double expected = 30 + 30 * Math.Pow(29.0 / 30, 45);
+		// 45 frames, each moving the damping (6) times a frame's time (1/30) of the gap from 60 toward 30.
+		double expected = 30 + 30 * Math.Pow(1 - 6.0 / 30, 45);
 		Assert.StartsWith("Main Camera: field of view ", shown[7]);
 		Assert.Equal(expected, double.Parse(shown[7].Substring(27), CultureInfo.InvariantCulture), 1);
 		Assert.Equal("Male: plays default", shown[2]);
