@@ -130,18 +130,18 @@ public class FemalePlayer : MonoBehaviour
 	}
 	 
 	/// <summary>
-	/// Must be started as a coroutine; kick stays 1 until the shoot clip ends.
+	/// Must be started as a coroutine; kick stays set until the shoot clip ends.
 	/// </summary>
 	public virtual IEnumerator  kickBall()
 	{
 		dribble = 0;
 		
-		// At speed 1.5 the clip plays faster than its length, so the wait below outlasts the
-		// visible kick.
+		// At speed 1.5 the clip plays faster than its length, so the wait is the length over the
+		// speed.
 		AvaContainer.FemaleObject.animation["shoot"].speed = 1.5f;
 		AvaContainer.FemaleObject.animation.CrossFade("shoot");
 
-		yield return new WaitForSeconds(AvaContainer.FemaleObject.animation["shoot"].clip.length);
+		yield return new WaitForSeconds(AvaContainer.FemaleObject.animation["shoot"].clip.length / AvaContainer.FemaleObject.animation["shoot"].speed);
 		
 		kick = 0;
 		dribble = 1;
@@ -164,9 +164,10 @@ public class FemalePlayer : MonoBehaviour
 			AvaContainer.FemaleObject.animation.CrossFade(slowDribbleAnimation.name);
 		}
 		
-		// Update starts a new kickBall coroutine on every frame while kick is 1, not just once.
+		// A kick asked for (1) starts kickBall once; 2 marks it playing until kickBall clears it.
 		if(kick == 1)
 		{
+			kick = 2;
 			StartCoroutine(kickBall());
 				
 		}

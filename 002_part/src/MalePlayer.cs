@@ -103,14 +103,14 @@ public class MalePlayer : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Plays the shoot clip at 1.5 speed but waits its unscaled length before dribbling again.
+	/// Plays the shoot clip at 1.5 speed and waits its length at that speed before dribbling again.
 	/// </summary>
 	public IEnumerator kickBall()
 	{
 		dribble = 0;
 		AvaContainer.MaleObject.animation["shoot"].speed = 1.5f;
 		AvaContainer.MaleObject.animation.CrossFade("shoot");
-		yield return new WaitForSeconds (AvaContainer.MaleObject.animation["shoot"].clip.length);
+		yield return new WaitForSeconds (AvaContainer.MaleObject.animation["shoot"].clip.length / AvaContainer.MaleObject.animation["shoot"].speed);
 		kick = 0;
 		dribble = 1;
 	}
@@ -133,8 +133,8 @@ public class MalePlayer : MonoBehaviour {
 			
 		if(kick == 1)
 		{
-			// Starts a new coroutine every frame until kickBall clears kick, so several can
-			// overlap.
+			// Starts kickBall once; 2 marks the kick playing until kickBall clears it.
+			kick = 2;
 			StartCoroutine(kickBall());
 		}
 	}

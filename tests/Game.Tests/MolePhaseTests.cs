@@ -30,6 +30,21 @@ public class MolePhaseTests
 	}
 
 	[Fact]
+	public void AStruckMoleStartsOneKickSoAMoleReachingTheFemalePlayerAfterItKeepsItsHitClip()
+	{
+		Goal.Run("moles", "");
+		GameServer.Account.SignedIn.Gender = Gender.FEMALE;
+		// At 4.9 s the mole at x 2 is struck and the 0.4 s kick plays; at 5.6 s the middle mole reaches the player.
+		Engine.Run(4.9f);
+		Engine.Touch(687, 384, TouchPhase.Began);
+		Engine.Step();
+		Engine.Touch(687, 384, TouchPhase.Ended);
+		Engine.Run(0.85f);
+
+		Assert.True(Player.GetComponent<FemalePlayer>().AvaContainer.FemaleObject.animation.IsPlaying("hit"));
+	}
+
+	[Fact]
 	public void APointsPickupAddsItsPointsWithItsMessageAndAShieldPickupTurnsTheShieldOn()
 	{
 		string shown = Goal.Run("moles", "wait 9.5\n");
