@@ -389,8 +389,8 @@ public class MoleTrail : MonoBehaviour {
 			}
 			
 			animation.wrapMode = WrapMode.Once;
-			animation.CrossFade("dropDown");
 			animation.Stop();
+			animation.CrossFade("dropDown");
 			
 			yield return new WaitForSeconds(1);
 		}
@@ -451,7 +451,7 @@ public class MoleTrail : MonoBehaviour {
 			audio.PlayOneShot(screams[r], 1);				
 		} else
 		if(fartState == 1) {
-			var r2 = Random.Range(0, 1);
+			var r2 = Random.Range(0, 2);
 			audio.PlayOneShot(farts[r2], 1);
 			partFart.particleSystem.emissionRate = 20;
 		}
@@ -530,10 +530,12 @@ public class MoleTrail : MonoBehaviour {
 		// which lets the escape branch below fire.
 		diveTimer = (int)(diveTimer - 1*Time.deltaTime);
 		
-		// The destroy waits a second and doesn't return, so the rest of Update still runs this
-		// frame.
+		// The destroy waits a second. At the level's end the rest of Update still runs this frame;
+		// without a player it stops here.
 		if(playerScore.loadlevel == 1 || PlayerControllerNew.Instance == null)
 			Destroy(gameObject, 1);
+		if(PlayerControllerNew.Instance == null)
+			return;
 		
 		target = PlayerControllerNew.Instance.transform;	
 		
@@ -585,7 +587,7 @@ public class MoleTrail : MonoBehaviour {
 				
 				
 				if(moleHitObj == null)
-					moleHitObj = GameObject.Find("moleHit");	
+					moleHitObj = transform.Find("moleHit").gameObject;	
 				
 				moleHitObj.collider.enabled = false;
 				collider.enabled = false;
