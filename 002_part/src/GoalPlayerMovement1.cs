@@ -162,9 +162,10 @@ public class GoalPlayerMovement1 : MonoBehaviour
 		}	
 		if(lostGame == 1)
 		{
-			// This runs on every OnGUI call while lost, so the boo is started again each GUI
-			// event.
-			audio.PlayOneShot(booing);
+			// OnGUI runs several times a frame; booCheck lets the boo start once.
+			if(booCheck == 0)
+				audio.PlayOneShot(booing);
+			booCheck = 1;
 			GUI.DrawTexture(new Rect(0,0,Screen.width, Screen.height), tryagain);
 			if(GUI.Button(new Rect(Screen.width / 2 - 100, Screen.height / 2 + 50, 200, 100), "Try Again?"))
 			Application.LoadLevel(2);
@@ -218,6 +219,7 @@ public class GoalPlayerMovement1 : MonoBehaviour
 			if(Input.GetMouseButtonDown(0))
 			{
 				canDrag = 1;
+				origPos = Input.mousePosition;
 			}
 			
 			if(Input.GetMouseButtonUp(0))
@@ -260,8 +262,8 @@ public class GoalPlayerMovement1 : MonoBehaviour
 				if(arrow.transform.rotation.y >= -0.5f && arrow.transform.rotation.y <= 0.5f)
 				{
 					Quaternion arrowRot = arrow.transform.rotation;
-					// Aim is the drag offset from the last release point: 500 pixels gives 1.0
-					// before the clamps act on the next frame.
+					// Aim is the drag offset from the press point: 500 pixels gives 1.0 before
+					// the clamps act on the next frame.
 					arrowRot.y = (Input.mousePosition.x - origPos.x) / 500;
 					arrow.transform.rotation = arrowRot;
 					arrowRot = arrow.transform.rotation;
@@ -287,12 +289,12 @@ public class GoalPlayerMovement1 : MonoBehaviour
 					dodgeOffset -= 800 * Time.deltaTime;
 				}
 				else {
-				// The dodge banner resets on xOffset, the goal banner's offset, not its own. Until
-				// that happens it creeps at 100/s below -500.
-				if(xOffset < -500)
+				// Past -500 the dodge banner resets offscreen and is done, as the kick banner is.
+				if(dodgeOffset < -500)
 				{	
 					dodgeOffset = 1000;
 					cheerCheck = 0;
+					dodgeMessage = 0;
 				}
 				else{
 					dodgeOffset -= 100 * Time.deltaTime;
@@ -451,7 +453,7 @@ public class GoalPlayerMovement1 : MonoBehaviour
 					// Record initial touch position and the time touch began.
 					case TouchPhase.Began:
     					couldBeSwipe = true;
-    					startPos = touch.position;
+    					swipePos = touch.position;
     					swipeTime = Time.time;
     				break ;
 					// Determine if the touch is a moving touch.

@@ -166,6 +166,24 @@ public class GoalKickTests
 	}
 
 	[Fact]
+	public void TheOlderKickPhaseAimsByTheDragFromWhereItBegan()
+	{
+		Goal.Run("kick", "wait 0.1\n");
+		new GameObject("arrow").AddComponent<Renderer>();
+		var spawnPoint = new GameObject("SpawnOrigin");
+		var older = new GameObject("Older Player").AddComponent<GoalPlayerMovement1>();
+		older.gameObject.AddComponent<Animation>();
+		older.gameObject.AddComponent<AudioSource>();
+		older.kickTimer = 0;
+		Engine.Mouse(600, 300, true);
+		Engine.Step();
+		Engine.Mouse(650, 300, null);
+		Engine.Step();
+
+		Assert.Equal(50 / 500f, spawnPoint.transform.rotation.y);
+	}
+
+	[Fact]
 	public void ABallTheGoalkeeperTookFirstScoresNothingAndTheGoalShutsAfterOneContact()
 	{
 		Goal.Run("kick", "wait 0.1\n");
