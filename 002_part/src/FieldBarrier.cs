@@ -13,7 +13,9 @@ public class FieldBarrier : MonoBehaviour
 		var femalePlayer = GameObject.Find(other.name);
 		var malePlayer = GameObject.Find("SoccerPlayer");
 		
-		(femalePlayer.GetComponent("PlayerControllerNew") as PlayerControllerNew).outofbounds = 1;
+		// Only the player has the controller; a ball or anything else passing the barrier is left alone.
+		if (femalePlayer.GetComponent("PlayerControllerNew") != null)
+			(femalePlayer.GetComponent("PlayerControllerNew") as PlayerControllerNew).outofbounds = 1;
 	}
 	
 	public virtual void Main()

@@ -296,7 +296,7 @@ public class GoalPlayerMovement : MonoBehaviour
 
 	public virtual void PlayerHitSoundMale()
 	{
-		int rando = Random.Range(1, 5);
+		int rando = Random.Range(1, 4);
 		switch(rando)
 		{
 			case 1:
@@ -318,7 +318,7 @@ public class GoalPlayerMovement : MonoBehaviour
 
 	public virtual void PlayerHitSoundFemale()
 	{
-		int rando = Random.Range(1, 5);
+		int rando = Random.Range(1, 4);
 		switch(rando)
 		{
 			case 1:
@@ -543,6 +543,7 @@ public virtual void ExtraLifeCallBack()
 	StreamReader sr = null;
 	   sr = new StreamReader(fileName); // open our file
 	   string fileContents = sr.ReadToEnd(); // this will get the file contents inside a string
+	   sr.Close();
 	   int i=0;
 	   string[] lines;
 	  
@@ -1527,7 +1528,7 @@ yield return new WaitForSeconds(1.25f);
 	public virtual void BringInLevelComplete()
 	{
 		GameMenuManager.BringIn("Level Complete Panel");
-		GameMenuManager.SetHealth(playerEnergy,false);
+		GameMenuManager.SetHealth((playerEnergy*100)/playerEnergyStart,false);
 	}
 	
 	public virtual void DefeatCallBack()
