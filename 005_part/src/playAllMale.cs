@@ -7,7 +7,7 @@ public class playAllMale : MonoBehaviour {
 	private Vector3 startPosition;
 	private Vector3 endPosition;
 
-	void Update () 
+	void Start () 
 	{
 		// PlayQueued starts each clip only after the ones before it finish, so the order of these
 		// calls is the playback order.

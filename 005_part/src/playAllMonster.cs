@@ -5,7 +5,7 @@ public class playAllMonster : MonoBehaviour {
 	private Vector3 startPosition;
 	private Vector3 endPosition;
 
-	void Update () 
+	void Start () 
 	{
 
 	

@@ -3,9 +3,9 @@ using UnityEngine;
 public class playDiveMonster : MonoBehaviour {
 
 	/// <summary>
-	/// Queues four more clips every frame, so the queue keeps growing while enabled.
+	/// Queues the four clips once, so they play one after another.
 	/// </summary>
-	void Update () {
+	void Start () {
 		animation.PlayQueued("idle");
 		animation.PlayQueued("idle2Default");
 		animation.PlayQueued("blockLeft_moveX");

@@ -12,7 +12,7 @@ public class EngineJobsTests
 	public void StartRunsThePreviewSceneWithTheCameraTheClipQueuersAndTheGround()
 	{
 		var output = new StringWriter();
-		int code = Program.Run("preview", new StringReader("wait 0.5\nwait 1\n"), output);
+		int code = Program.Run("preview", new StringReader("wait 0.5\nwait 1\nwait 19\n"), output);
 
 		Assert.Equal(0, code);
 		string[] shown = output.ToString().Replace("\r", "").Split('\n');
@@ -25,6 +25,8 @@ public class EngineJobsTests
 		Assert.Equal("Male: plays default2DribbleLeft", shown[8]);
 		Assert.Equal("Monster: plays shuffleRight", shown[9]);
 		Assert.Equal("Diving Monster: plays idle2Default", shown[10]);
+		// Each sequence is queued once: after 20.5 s the nineteen, ten and four clips have all played.
+		Assert.Equal(new[] { "Male: plays ", "Monster: plays ", "Diving Monster: plays " }, new[] { shown[14], shown[15], shown[16] });
 		// 1.5 s at 4.44 * 24 / 3100 a second to the left and 0.04 a second up.
 		Assert.Equal("Ground: texture offset " + (-1.5 * 4.44 * 24 / 3100).ToString("F4", CultureInfo.InvariantCulture) + ", 0.0600", shown[11]);
 	}
