@@ -112,7 +112,8 @@ public class TdShooterInput : MonoBehaviour
     private float _testPos = 0;
     private void OnEnable()
     {
-		
+		// Unity's call and Enable's both come here, so the handlers are removed before they are added.
+		OnDisable();
 		FingerGestures.OnDragBegin += FingerGestures_OnDragBegin;
 		FingerGestures.OnDragMove += FingerGestures_OnDragMove;
         FingerGestures.OnFingerUp += FingerGestures_OnFingerUp;
@@ -138,8 +139,7 @@ public class TdShooterInput : MonoBehaviour
 			{
 				_turnDir = string.Empty;
 				_turnUpdate = false;
-                // OnEnable adds handlers again without removing them first, so each finished
-                // hold-turn adds another copy of each handler.
+                // OnEnable resets the drag; it removes the handlers before adding them again.
                 OnEnable();
 				return;
 			}			

@@ -19,6 +19,19 @@ public class TdShootTests
 	}
 
 	[Fact]
+	public void AHeldTurnButtonTurnsTheShooterAndItsLiftIsNoThrowNorDoublesTheHandlers()
+	{
+		const string HeldTurn = "press ArrowBtns 0\nwait 0.7\ntap 400 300\nwait 0.5\n";
+		string output = Td.Run(Td.ToShootStage + HeldTurn + HeldTurn + Shot);
+		// Each press turns 0.05 at once and, held past 0.5 s, 1 a second: about a quarter of the 20 degrees each.
+		float turned = (float)System.Math.Acos(Vector3.Dot(TdCourt.StartPosition.forward, GameObject.Find("Shooter").transform.forward)) * Mathf.Rad2Deg;
+		Assert.InRange(turned, 5f, 15f);
+		// Only the drag's lift is read as a drag's end; copies of the handler would read the turns' lifts too.
+		Assert.Single(Regex.Matches(output, "OnDragEnd:Manual"));
+		Assert.Equal(1, TdShooterGame.Tries);
+	}
+
+	[Fact]
 	public void ABallThatMeetsARaisedBlockerBouncesOffAndDoesNotCount()
 	{
 		Td.Run("wait 0.2\n");
