@@ -244,6 +244,8 @@ public class TdRunnerInput : MonoBehaviour {
 
 	private void OnEnable() {
 		Debug.Log("enable mouse gestures");
+		// Enable calls this after Unity has, so the handlers are removed before they are added.
+		OnDisable();
 		FingerGestures.OnTap += FingerGestures_OnTap;
 		FingerGestures.OnFingerDown += FingerGestures_OnFingerDown;
 		FingerGestures.OnFingerUp += FingerGestures_OnFingerUp;
