@@ -99,8 +99,8 @@ public class TdRunnerInput : MonoBehaviour {
 		}
 
 		// Only one swipe per finger press; OnFingerDown clears the flag, so a long drag cannot
-		// fire several dodges.
-		if (readInputAlready == true)
+		// fire several dodges. Keys and tilt come with no finger down, so the flag holds only a drag.
+		if (readInputAlready == true && _userIsDragging)
 		{
 			return;
 		}
@@ -332,9 +332,8 @@ public class TdRunnerInput : MonoBehaviour {
     }
 	
 	void userDragUpdate() {	
-		// Adds the whole offset from the press point every frame, so the total grows quickly; a
-		// still 10 px offset passes the 20 px threshold in two frames.
-		_mouseAcc += Input.mousePosition - _mouseInputStart;
+		// The offset from the press point, or from where the last swipe ended.
+		_mouseAcc = Input.mousePosition - _mouseInputStart;
 		if (_mouseAcc.x < -userDragThreshold && Mathf.Abs(_mouseAcc.x) > Mathf.Abs(_mouseAcc.y)) {
 			FingerGestures_OnSwipe(Vector2.zero, FingerGestures.SwipeDirection.Left, 0);
 		} else if (_mouseAcc.x > userDragThreshold && Mathf.Abs(_mouseAcc.x) > Mathf.Abs(_mouseAcc.y)) {

@@ -66,6 +66,13 @@ public class TdRunTests
 		Assert.Contains("in lane Left", shown[4]);
 		Assert.Contains("in lane Center", shown[5]);
 		Assert.Contains("runner Duck", shown[6]);
+
+		// Each key moves the runner, not only the first; a finger held 8 px off its press point does not.
+		shown = Td.Shown(Td.Run("wait 0.5\npress Play\nwait 0.5\nkey left down\nkey left up\nwait 0.5\nkey right down\nkey right up\nwait 0.5\n" +
+			"drag 400 300 392 300 0.5\nwait 0.5\n"));
+		Assert.Contains("runner Run in lane Left", shown[2]);
+		Assert.Contains("runner Run in lane Center", shown[3]);
+		Assert.Contains("runner Run in lane Center", shown[4]);
 	}
 
 	[Fact]
