@@ -352,6 +352,7 @@ public class TdRunnerInput : MonoBehaviour {
 		
 		_deviceAcc = Input.acceleration;
 		_deviceDir = LowPassFilter(_deviceAcc);
+		CheckTilt();
 	}
 
 	private Vector3 LowPassFilter(Vector3 newSample) {
