@@ -281,7 +281,9 @@ public class TdShooter : MonoBehaviour
 	
 	private void Land() 
 	{
-		_state = State.Waiting;
+		// A ball passed before the landing has already made the shooter Ready.
+		if (_state != State.Ready)
+			_state = State.Waiting;
 		targetMarker.SetActive(false);
 		
 	}

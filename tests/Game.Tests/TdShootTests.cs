@@ -101,6 +101,12 @@ public class TdShootTests
 		}
 		Assert.Equal(TdShooter.State.Ready, TdShooter.GetState());
 		Assert.InRange(highest, 2.5f, 3f);
+
+		// A quicker lob brings the ball before the jump lands; the landing leaves the shooter Ready.
+		Td.Run(Td.ToShootStage + "drag 400 300 400 400 0.2\n");
+		TdCourt.BallPasser.passTime = 0.05f;
+		Engine.Run(1.5f);
+		Assert.Equal(TdShooter.State.Ready, TdShooter.GetState());
 	}
 
 	[Fact]
