@@ -318,8 +318,8 @@ public class TdShooter : MonoBehaviour
 	private void GiveBoost()
 	{
 		_boost = true;
-		// The boost lasts 10 seconds. A second call inside that window queues a second
-		// RemoveBoost, so the first one ends the boost early.
+		// The boost lasts 10 seconds from the last call: a pending RemoveBoost is dropped first.
+		CancelInvoke("RemoveBoost");
 		Invoke("RemoveBoost", 10f);
 
 		iTween.ScaleTo(targetMarker, new Vector3(2f, 0.1f, 2f), 0.5f);
