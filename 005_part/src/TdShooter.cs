@@ -371,9 +371,9 @@ public class TdShooter : MonoBehaviour
 		_ball.SendMessage ("ScaleBall");
 		Vector3 m = new Vector3(-2500,0,0);
 		_ball.rigidbody.AddTorque(m);
-        // (forward + up) normalized is a 45 degree direction whatever launchAngle is set to, and
-        // VelocityChange sets the speed directly without using mass.
-        _ball.rigidbody.AddForce((transform.forward + Vector3.up).normalized * initForce, ForceMode.VelocityChange);
+        // Forward tilted up by launchAngle, the angle the speed is worked out for; VelocityChange
+        // sets the speed directly without using mass.
+        _ball.rigidbody.AddForce(Quaternion.AngleAxis(-launchAngle, transform.right) * transform.forward * initForce, ForceMode.VelocityChange);
 		_ball = null;
 		
 		_state = State.Landing;
