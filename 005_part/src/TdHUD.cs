@@ -2127,6 +2127,7 @@ public class TdHUD : MonoBehaviour
             if (_powerBandAccCount > 0)
             {
                 _accuracyCount += _powerBandAccCount;
+                PlayerPrefs.SetInt("accuracyTD", _accuracyCount);
 
                 totalSpeed += _accuracyCount;
 

@@ -50,6 +50,8 @@ public class TdHudTests
 		Press("Buy Accuracy");
 		Assert.Equal(20, ServiceManager.GetCoins());
 		Assert.Equal(1, PlayerPrefs.GetInt("accTD"));
+		// Kept as the count the next game starts with, whatever item the band shows.
+		Assert.Equal(1, PlayerPrefs.GetInt("accuracyTD"));
 
 		GameServer.Account.SignedIn.UpdateCoins(-15);
 		Press("Buy Speed");
