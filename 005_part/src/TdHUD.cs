@@ -2129,7 +2129,7 @@ public class TdHUD : MonoBehaviour
                 _accuracyCount += _powerBandAccCount;
                 PlayerPrefs.SetInt("accuracyTD", _accuracyCount);
 
-                totalSpeed += _accuracyCount;
+                totalSpeed += _powerBandAccCount;
 
                 PlayerPrefs.SetInt("accTD", totalSpeed);
             }
