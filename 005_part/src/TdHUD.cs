@@ -1987,7 +1987,7 @@ public class TdHUD : MonoBehaviour
         {
             _speedCount += _powerBandSpeedCount;
 
-            totalAcc += _speedCount;
+            totalAcc += _powerBandSpeedCount;
 
             PlayerPrefs.SetInt("speedTD", _speedCount);
 
