@@ -458,9 +458,9 @@ public class TdHUD : MonoBehaviour
 
         BringInHUD(2.5f, 1.5f);
 
-        // Random.Range with int bounds excludes the upper bound, so with Length-1 the last message
-        // is never picked. An empty message array makes the range (0,-1).
-        _instance.LevelFailText.Text = _instance.HUDFailsMessages[Random.Range(0, _instance.HUDFailsMessages.Length-1)];
+        // Random.Range with int bounds excludes the upper bound, so with Length every message can be
+        // picked.
+        _instance.LevelFailText.Text = _instance.HUDFailsMessages[Random.Range(0, _instance.HUDFailsMessages.Length)];
 
 
         SetCoin(ServiceManager.GetCoins());
