@@ -734,9 +734,13 @@ public class TdHUD : MonoBehaviour
         // Coin reward is 1% of score, truncated. For example, 1250 gives 12. A score of -1 gives
         // 0.
         _instance.VictoryZollarsText.Text = ((int)(score * 0.01f)) + string.Empty;        
-        _instance.VictoryExpText.Text = score.ToString();
+        _instance.VictoryExpText.Text = (score >= 0 ? score : 0).ToString();
 
-        GameRankUp(score);
+        // The default -1 is no score, and gives no experience.
+        if (score >= 0)
+        {
+            GameRankUp(score);
+        }
     }
 
     public static void ResetTextScale()
