@@ -1244,7 +1244,7 @@ public class TdHUD : MonoBehaviour
             scale = (float)_prevDistance / (float)_instance._maxDistance;
         }
 
-        iTween.MoveTo(_instance.PBDistanceBestObject, iTween.Hash("x", Mathf.Lerp(-2.0f, 1.9f, scale), "islocal", true,
+        iTween.MoveTo(_instance.PBDistanceObject, iTween.Hash("x", Mathf.Lerp(-2.0f, 1.9f, scale), "islocal", true,
             "time", 0.0f, "delay", 0, "easetype", iTween.EaseType.linear));
 
         // Running delay for the reveal. Each stage that has a change adds 1.2 s, so later stages
