@@ -1254,9 +1254,6 @@ public class TdHUD : MonoBehaviour
 
         PowerBandScore.Text = TdRunnerGame.Score.ToString();
 
-        // The baseline is overwritten with current health just before comparing, so the health
-        // ticker starts and ends on the same value.
-        _prevHealth = TdRunner.Health;
         SetPowerBarHealth(TdRunner.Health);
         if (_prevHealth > TdRunner.Health)
         {
