@@ -54,8 +54,8 @@ public class TdCourt : MonoBehaviour {
          Current._hoopLoc = hoopLoc.GetComponent<TdHoopLocation>();
       }
       // This also catches a name that was found but has no TdHoopLocation, and a name not found at
-      // all while the field is still null.
-      if (Current._hoopLoc == null) {
+      // all, whatever an earlier setup left in the field.
+      if (hoopLoc == null || Current._hoopLoc == null) {
          Debug.LogError("TdCourt: Invalid hoop location: " + hoop);
          Current._hoopLoc = Current.hoopLocations.GetComponentInChildren<TdHoopLocation>();
       }
@@ -65,7 +65,7 @@ public class TdCourt : MonoBehaviour {
          Current._blockerSeq = blockLoc.GetComponent<TdBallBlockerPattern>();
       }
       
-      if (Current._blockerSeq == null) {
+      if (blockLoc == null || Current._blockerSeq == null) {
          Debug.LogError("TdCourt: Invalid blocker pattern: " + blockers);
          Current._blockerSeq = Current.blockerPatterns.GetComponentInChildren<TdBallBlockerPattern>();
       }
