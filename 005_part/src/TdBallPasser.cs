@@ -118,7 +118,7 @@ public class TdBallPasser : MonoBehaviour {
    }
 
    public void setDefaultPosition(){
-      transform.localPosition = Vector3.zero;
+      transform.localPosition = _defaultPos;
       transform.localRotation = Quaternion.identity;
    }
 
