@@ -67,7 +67,7 @@ public class TdBasketball : MonoBehaviour {
    }
    
    public void SetRegularShot() {
-      finalBall = true;
+      finalBall = false;
       
       ball.renderer.material.mainTexture = finalTexture;
       trail.renderer.material = finalTrailMaterial;
