@@ -153,7 +153,7 @@ public class TdPartData {
             int loopQuickKill = 0;
             while (subsetSum[numEndTrackSegments - i].name == "Springboard" && loopQuickKill < 20) {
                 loopQuickKill++;
-                subsetSum[numEndTrackSegments - i] = arr[UnityEngine.Random.Range(0, (arr.Length - 1))];
+                subsetSum[numEndTrackSegments - i] = arr[UnityEngine.Random.Range(0, arr.Length)];
             }
             if (subsetSum[numEndTrackSegments - i].name == "Springboard") {
                 subsetSum[numEndTrackSegments - i] = bufferStart;
@@ -170,9 +170,8 @@ public class TdPartData {
     /// </summary>
     private static SegmentParams AddNonRepeatSeg(SegmentParams[] arrPassed, List<SegmentParams> subsetSumCurrent, int minDifficult, int maxDifficulty) {
 
-        // Range with an int exclusive upper bound never picks the final array entry. A one-element
-        // array makes Range(0, 0), which returns 0.
-        SegmentParams toAdd = arrPassed[UnityEngine.Random.Range(0, (arrPassed.Length - 1))];
+        // Range with an int excludes its upper bound, so Length lets the final array entry be picked.
+        SegmentParams toAdd = arrPassed[UnityEngine.Random.Range(0, arrPassed.Length)];
         bool loopAgain = true;
 
         int maxNoRepeatLoops = 20;
@@ -205,7 +204,7 @@ public class TdPartData {
             }
 
             if (loopAgain) {
-                toAdd = arrPassed[UnityEngine.Random.Range(0, (arrPassed.Length - 1))];
+                toAdd = arrPassed[UnityEngine.Random.Range(0, arrPassed.Length)];
             }
         }
 
