@@ -1366,7 +1366,7 @@ public class TdRunner : MonoBehaviour {
 		Debug.Log("Force State: "+_state);
 	}
 	
-	private void onEnable(){
+	private void OnEnable(){
 		CancelInvoke();
 	}
 	
