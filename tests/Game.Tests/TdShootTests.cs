@@ -23,7 +23,7 @@ public class TdShootTests
 	{
 		const string HeldTurn = "press ArrowBtns 0\nwait 0.7\ntap 400 300\nwait 0.5\n";
 		string output = Td.Run(Td.ToShootStage + HeldTurn + HeldTurn + Shot);
-		// Each press turns 0.05 at once and, held past 0.5 s, 1 a second: about a quarter of the 20 degrees each.
+		// Each press turns 0.05 of the 20 degrees at once and, held past 0.5 s, 1 a second more: two give about 10.
 		float turned = (float)System.Math.Acos(Vector3.Dot(TdCourt.StartPosition.forward, GameObject.Find("Shooter").transform.forward)) * Mathf.Rad2Deg;
 		Assert.InRange(turned, 5f, 15f);
 		// Only the drag's lift is read as a drag's end; copies of the handler would read the turns' lifts too.
