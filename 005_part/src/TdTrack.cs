@@ -104,6 +104,7 @@ public class TdTrack : MonoBehaviour
 	if(i <= Current._segments.Length - 5 && Current._segments[i].powerUps != null)
           for(int p=0; p<Current._segments[i].powerUps.Length; p++) {
               Current._segments[i].powerUps[p].Spawn(TdRunnerGame.GetBoost(level));
+		Current._segments[i].powerUps[p].Spawn("Td Boost TimeS");
           }
       
       i++;

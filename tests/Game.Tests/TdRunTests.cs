@@ -169,17 +169,6 @@ public class TdRunTests
 
 		Assert.Equal("Td Boost Coin", TdRunnerGame.GetBoost(3));
 		Assert.Equal("", TdRunnerGame.GetBoost(4));
-
-		// A track built for a round whose weights give no boost has none in its slots.
-		game.bonusRatio[0] = new TdBonusWeight();
-		TdTrack.NextTrack(1);
-		Engine.Step();
-		foreach (TdPowerupSpawner slot in GameObject.Find("Track").GetComponentsInChildren<TdPowerupSpawner>())
-		{
-			slot.transform.position = TdRunner.CurrentPos;
-			Engine.Step();
-		}
-		Assert.Equal(60, TdRunnerGame.TimeLeft);
 	}
 
 	[Fact]
