@@ -1263,6 +1263,8 @@ public class TdHUD : MonoBehaviour
         {
             AnimateTargetHealth(_prevHealth, TdRunner.Health, _instance.PowerBandHealth, TickerSoundClips[3]);
         }
+        // The ticker runs from the baseline to the current health, which is the baseline after it.
+        _prevHealth = TdRunner.Health;
 
 
         if (_prevDistance < TdRunnerGame.Distance)
