@@ -458,9 +458,9 @@ public class TdHUD : MonoBehaviour
 
         BringInHUD(2.5f, 1.5f);
 
-        // Random.Range with int bounds excludes the upper bound, so with Length-1 the last message
-        // is never picked. An empty message array makes the range (0,-1).
-        _instance.LevelFailText.Text = _instance.HUDFailsMessages[Random.Range(0, _instance.HUDFailsMessages.Length-1)];
+        // Random.Range with int bounds excludes the upper bound, so with Length every message can be
+        // picked.
+        _instance.LevelFailText.Text = _instance.HUDFailsMessages[Random.Range(0, _instance.HUDFailsMessages.Length)];
 
 
         SetCoin(ServiceManager.GetCoins());
@@ -734,9 +734,13 @@ public class TdHUD : MonoBehaviour
         // Coin reward is 1% of score, truncated. For example, 1250 gives 12. A score of -1 gives
         // 0.
         _instance.VictoryZollarsText.Text = ((int)(score * 0.01f)) + string.Empty;        
-        _instance.VictoryExpText.Text = score.ToString();
+        _instance.VictoryExpText.Text = (score >= 0 ? score : 0).ToString();
 
-        GameRankUp(score);
+        // The default -1 is no score, and gives no experience.
+        if (score >= 0)
+        {
+            GameRankUp(score);
+        }
     }
 
     public static void ResetTextScale()
@@ -1240,7 +1244,7 @@ public class TdHUD : MonoBehaviour
             scale = (float)_prevDistance / (float)_instance._maxDistance;
         }
 
-        iTween.MoveTo(_instance.PBDistanceBestObject, iTween.Hash("x", Mathf.Lerp(-2.0f, 1.9f, scale), "islocal", true,
+        iTween.MoveTo(_instance.PBDistanceObject, iTween.Hash("x", Mathf.Lerp(-2.0f, 1.9f, scale), "islocal", true,
             "time", 0.0f, "delay", 0, "easetype", iTween.EaseType.linear));
 
         // Running delay for the reveal. Each stage that has a change adds 1.2 s, so later stages
@@ -1250,9 +1254,6 @@ public class TdHUD : MonoBehaviour
 
         PowerBandScore.Text = TdRunnerGame.Score.ToString();
 
-        // The baseline is overwritten with current health just before comparing, so the health
-        // ticker starts and ends on the same value.
-        _prevHealth = TdRunner.Health;
         SetPowerBarHealth(TdRunner.Health);
         if (_prevHealth > TdRunner.Health)
         {
@@ -1262,6 +1263,8 @@ public class TdHUD : MonoBehaviour
         {
             AnimateTargetHealth(_prevHealth, TdRunner.Health, _instance.PowerBandHealth, TickerSoundClips[3]);
         }
+        // The ticker runs from the baseline to the current health, which is the baseline after it.
+        _prevHealth = TdRunner.Health;
 
 
         if (_prevDistance < TdRunnerGame.Distance)
@@ -1987,7 +1990,7 @@ public class TdHUD : MonoBehaviour
         {
             _speedCount += _powerBandSpeedCount;
 
-            totalAcc += _speedCount;
+            totalAcc += _powerBandSpeedCount;
 
             PlayerPrefs.SetInt("speedTD", _speedCount);
 
@@ -2127,8 +2130,9 @@ public class TdHUD : MonoBehaviour
             if (_powerBandAccCount > 0)
             {
                 _accuracyCount += _powerBandAccCount;
+                PlayerPrefs.SetInt("accuracyTD", _accuracyCount);
 
-                totalSpeed += _accuracyCount;
+                totalSpeed += _powerBandAccCount;
 
                 PlayerPrefs.SetInt("accTD", totalSpeed);
             }

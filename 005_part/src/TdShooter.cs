@@ -281,7 +281,9 @@ public class TdShooter : MonoBehaviour
 	
 	private void Land() 
 	{
-		_state = State.Waiting;
+		// A ball passed before the landing has already made the shooter Ready.
+		if (_state != State.Ready)
+			_state = State.Waiting;
 		targetMarker.SetActive(false);
 		
 	}
@@ -316,8 +318,8 @@ public class TdShooter : MonoBehaviour
 	private void GiveBoost()
 	{
 		_boost = true;
-		// The boost lasts 10 seconds. A second call inside that window queues a second
-		// RemoveBoost, so the first one ends the boost early.
+		// The boost lasts 10 seconds from the last call: a pending RemoveBoost is dropped first.
+		CancelInvoke("RemoveBoost");
 		Invoke("RemoveBoost", 10f);
 
 		iTween.ScaleTo(targetMarker, new Vector3(2f, 0.1f, 2f), 0.5f);
@@ -369,9 +371,9 @@ public class TdShooter : MonoBehaviour
 		_ball.SendMessage ("ScaleBall");
 		Vector3 m = new Vector3(-2500,0,0);
 		_ball.rigidbody.AddTorque(m);
-        // (forward + up) normalized is a 45 degree direction whatever launchAngle is set to, and
-        // VelocityChange sets the speed directly without using mass.
-        _ball.rigidbody.AddForce((transform.forward + Vector3.up).normalized * initForce, ForceMode.VelocityChange);
+        // Forward tilted up by launchAngle, the angle the speed is worked out for; VelocityChange
+        // sets the speed directly without using mass.
+        _ball.rigidbody.AddForce(Quaternion.AngleAxis(-launchAngle, transform.right) * transform.forward * initForce, ForceMode.VelocityChange);
 		_ball = null;
 		
 		_state = State.Landing;
