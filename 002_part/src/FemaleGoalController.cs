@@ -106,10 +106,10 @@ public class FemaleGoalController : MonoBehaviour {
                 bloc.x = vel;
                 this.transform.position = bloc;
 
-                var fakeRotate = fakeBall.transform.rotation.z - 25 * Time.deltaTime;
-                var fakeRot = fakeBall.transform.rotation;
+                var fakeRotate = fakeBall.transform.eulerAngles.z - 25 * Time.deltaTime;
+                var fakeRot = fakeBall.transform.eulerAngles;
                 fakeRot.z = fakeRotate;
-                fakeBall.transform.rotation = fakeRot;
+                fakeBall.transform.eulerAngles = fakeRot;
 
                 if (this.transform.position.x < -2)
                 {
@@ -139,10 +139,10 @@ public class FemaleGoalController : MonoBehaviour {
                 blocr.x = varel;
                 this.transform.position = blocr;
 
-                var fakeRotate = fakeBall.transform.rotation.z + 25 * Time.deltaTime;
-                var fakeRot = fakeBall.transform.rotation;
+                var fakeRotate = fakeBall.transform.eulerAngles.z + 25 * Time.deltaTime;
+                var fakeRot = fakeBall.transform.eulerAngles;
                 fakeRot.z = fakeRotate;
-                fakeBall.transform.rotation = fakeRot;
+                fakeBall.transform.eulerAngles = fakeRot;
 
                 if (this.transform.position.x > 2)
                 {

@@ -111,12 +111,11 @@ public class MaleGoalController : MonoBehaviour {
                 bloc.x = vel;
                 this.transform.position = bloc;
 
-                // Spins the fake ball by changing the raw quaternion z component, not an angle in
-                // degrees.
-                var fakeRotate = fakeBall.transform.rotation.z - 25 * Time.deltaTime;
-                var fakeRot = fakeBall.transform.rotation;
+                // Spins the fake ball about z at 25 degrees per second.
+                var fakeRotate = fakeBall.transform.eulerAngles.z - 25 * Time.deltaTime;
+                var fakeRot = fakeBall.transform.eulerAngles;
                 fakeRot.z = fakeRotate;
-                fakeBall.transform.rotation = fakeRot;
+                fakeBall.transform.eulerAngles = fakeRot;
 
                 // Clamps x at -2 so one frame's step cannot overshoot the left limit.
                 if (this.transform.position.x < -2)
@@ -150,10 +149,10 @@ public class MaleGoalController : MonoBehaviour {
                 blocr.x = varel;
                 this.transform.position = blocr;
 
-                var fakeRotate = fakeBall.transform.rotation.z + 25 * Time.deltaTime;
-                var fakeRot = fakeBall.transform.rotation;
+                var fakeRotate = fakeBall.transform.eulerAngles.z + 25 * Time.deltaTime;
+                var fakeRot = fakeBall.transform.eulerAngles;
                 fakeRot.z = fakeRotate;
-                fakeBall.transform.rotation = fakeRot;
+                fakeBall.transform.eulerAngles = fakeRot;
 
                 if (this.transform.position.x > 2)
                 {
