@@ -38,15 +38,18 @@ public class MaleGoalController : MonoBehaviour {
 	public int hit = 0;
 
     public AvatarContainer AvaContainer;
+
+    // The body the moves play on; FemaleGoalController plays them on the female one.
+    protected virtual GameObject Body { get { return AvaContainer.MaleObject; } }
 	
 	void Start()
 	{
-        AvaContainer.MaleObject.animation.Play("idleShort");
+        Body.animation.Play("idleShort");
 	}
 	
 	public void kickBall()
 	{
-        AvaContainer.MaleObject.animation.Play("kick");
+        Body.animation.Play("kick");
 	}
 	
 	public IEnumerator OnTriggerEnter ( Collider collision  )
@@ -77,23 +80,23 @@ public class MaleGoalController : MonoBehaviour {
             dribbleRight = 0;
             left2idle = 0;
             right2idle = 0;
-            AvaContainer.MaleObject.animation.PlayQueued("idleShort", QueueMode.CompleteOthers);
+            Body.animation.PlayQueued("idleShort", QueueMode.CompleteOthers);
         }
 
         // Sets idle, so the idle branch on the next frame clears all dribble flags again.
         if (left2idle == 1)
         {
             dribbleLeft = 0;
-            AvaContainer.MaleObject.animation.wrapMode = WrapMode.Once;
-            AvaContainer.MaleObject.animation.PlayQueued(left2idleAnimation.name, QueueMode.CompleteOthers);
+            Body.animation.wrapMode = WrapMode.Once;
+            Body.animation.PlayQueued(left2idleAnimation.name, QueueMode.CompleteOthers);
             idle = 1;
         }
 
         if (right2idle == 1)
         {
             dribbleRight = 0;
-            AvaContainer.MaleObject.animation.wrapMode = WrapMode.Once;
-            AvaContainer.MaleObject.animation.PlayQueued(right2idleAnimation.name, QueueMode.CompleteOthers);
+            Body.animation.wrapMode = WrapMode.Once;
+            Body.animation.PlayQueued(right2idleAnimation.name, QueueMode.CompleteOthers);
             idle = 1;
         }
 
@@ -127,9 +130,9 @@ public class MaleGoalController : MonoBehaviour {
                 }
 
 
-                AvaContainer.MaleObject.animation["dribbleLeft"].speed = 1.35f;
-                AvaContainer.MaleObject.animation.wrapMode = WrapMode.Once;
-                AvaContainer.MaleObject.animation.CrossFade(leftDribbleAnimation.name);
+                Body.animation["dribbleLeft"].speed = 1.35f;
+                Body.animation.wrapMode = WrapMode.Once;
+                Body.animation.CrossFade(leftDribbleAnimation.name);
             }
             // Pushes back right at 5 units per second whenever x is already past the left limit.
             if (this.transform.position.x < -2)
@@ -162,9 +165,9 @@ public class MaleGoalController : MonoBehaviour {
                     this.transform.position = blockz;
                 }
 
-                AvaContainer.MaleObject.animation["dribbleRight"].speed = 1.35f;
-                AvaContainer.MaleObject.animation.wrapMode = WrapMode.Once;
-                AvaContainer.MaleObject.animation.CrossFade(rightDribbleAnimation.name);
+                Body.animation["dribbleRight"].speed = 1.35f;
+                Body.animation.wrapMode = WrapMode.Once;
+                Body.animation.CrossFade(rightDribbleAnimation.name);
             }
 
             if (this.transform.position.x > 2)
@@ -174,8 +177,8 @@ public class MaleGoalController : MonoBehaviour {
         // Clears hit after one play, so each hit request shows the animation once.
         if (hit == 1)
         {
-            AvaContainer.MaleObject.animation["hit"].wrapMode = WrapMode.Once;
-            AvaContainer.MaleObject.animation.Play("hit");
+            Body.animation["hit"].wrapMode = WrapMode.Once;
+            Body.animation.Play("hit");
             hit = 0;
         }
 
