@@ -45,9 +45,9 @@ public class TdBallBlockerPattern : MonoBehaviour {
    void NextGroup() {
       
       if (mode == Mode.Random) {
-         TdBallBlocker[] head = blockers.GetRandomUnique(groupSize);
-         for (int i = 0; i < head.Length; i++) {
-            head[i].Jump(animation);
+         TdBallBlocker[] group = blockers.GetRandomUnique(groupSize);
+         for (int i = 0; i < group.Length; i++) {
+            group[i].Jump(animation);
          }
       }
       else {

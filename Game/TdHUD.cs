@@ -1980,8 +1980,8 @@ public class TdHUD : MonoBehaviour
 
 
 
-        int totalAcc = PlayerPrefs.GetInt("speedTD", 0);
-        int totalSpeed = PlayerPrefs.GetInt("accTD", 0);
+        int totalSpeed = PlayerPrefs.GetInt("speedTD", 0);
+        int totalAcc = PlayerPrefs.GetInt("accTD", 0);
 
 
         _powerBandSpeedCount = count;
@@ -1990,7 +1990,7 @@ public class TdHUD : MonoBehaviour
         {
             _speedCount += _powerBandSpeedCount;
 
-            totalAcc += _powerBandSpeedCount;
+            totalSpeed += _powerBandSpeedCount;
 
             PlayerPrefs.SetInt("speedTD", _speedCount);
 
@@ -2000,8 +2000,8 @@ public class TdHUD : MonoBehaviour
 
         Dictionary<string, string> param = new Dictionary<string, string>();
         param.Add("level", TdCompleteGame.TotalRound + string.Empty);
-        param.Add("speed", totalAcc + string.Empty);
-        param.Add("accuracy", totalSpeed + string.Empty);
+        param.Add("speed", totalSpeed + string.Empty);
+        param.Add("accuracy", totalAcc + string.Empty);
         SwrveComponent.Instance.NamedEvent("TrunkerDunker.PurchasePowerUp", param);
 
         int currentCount = 0;
@@ -2122,8 +2122,8 @@ public class TdHUD : MonoBehaviour
             ServiceManager.UpdateCoins(_powerBandCost * -1);
 
 
-            int totalAcc = PlayerPrefs.GetInt("speedTD", 0);
-            int totalSpeed = PlayerPrefs.GetInt("accTD", 0);
+            int totalSpeed = PlayerPrefs.GetInt("speedTD", 0);
+            int totalAcc = PlayerPrefs.GetInt("accTD", 0);
 
             _powerBandAccCount = count;
 
@@ -2132,16 +2132,16 @@ public class TdHUD : MonoBehaviour
                 _accuracyCount += _powerBandAccCount;
                 PlayerPrefs.SetInt("accuracyTD", _accuracyCount);
 
-                totalSpeed += _powerBandAccCount;
+                totalAcc += _powerBandAccCount;
 
-                PlayerPrefs.SetInt("accTD", totalSpeed);
+                PlayerPrefs.SetInt("accTD", totalAcc);
             }
 
 
             Dictionary<string, string> param = new Dictionary<string, string>();
             param.Add("level", TdCompleteGame.TotalRound + string.Empty);
-            param.Add("speed", totalAcc + string.Empty);
-            param.Add("accuracy", totalSpeed + string.Empty);
+            param.Add("speed", totalSpeed + string.Empty);
+            param.Add("accuracy", totalAcc + string.Empty);
             SwrveComponent.Instance.NamedEvent("TrunkerDunker.PurchasePowerUp", param);
 
             int currentCount = 0;

@@ -64,7 +64,7 @@ public class TdPartData {
         }
 
 
-        SubsetSum02(noOrder.ToArray(), arrayAmount, targetSum, new List<SegmentParams>(), bufferStart);
+        SubsetSum(noOrder.ToArray(), arrayAmount, targetSum, new List<SegmentParams>(), bufferStart);
 
         _trackPool = _solutions[0];
 
@@ -75,7 +75,7 @@ public class TdPartData {
     /// Builds one random track of sectionAmount segments whose difficulty sum lands strictly within
     /// 3 of targetSum. With a target of 20, sums 18 to 22 are accepted. It gives up after 20 swaps.
     /// </summary>
-    private static void SubsetSum02(SegmentParams[] arr, int sectionAmount, int targetSum, List<SegmentParams> subsetSum, SegmentParams bufferStart) {
+    private static void SubsetSum(SegmentParams[] arr, int sectionAmount, int targetSum, List<SegmentParams> subsetSum, SegmentParams bufferStart) {
 
         for (int i = 0; i < sectionAmount; i++) {
             SegmentParams nextSeg = AddNonRepeatSeg(arr, subsetSum, -1, -1);

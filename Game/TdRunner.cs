@@ -179,8 +179,8 @@ public class TdRunner : MonoBehaviour {
 		return false;
 	}
 
-	public static void SetTrackPosition(TrackPosition positition){
-			_instance._position = positition;
+	public static void SetTrackPosition(TrackPosition position){
+			_instance._position = position;
 	}
 	
 	public static void ApproachingRamp(bool approaching){
@@ -940,12 +940,12 @@ public class TdRunner : MonoBehaviour {
 
 	public static void SetBaseStats(){
         MiveVik.Data.Entities.Output.Account.Avatar avatar = ServiceManager.GetCurrentAvatar();
-        float uhhh = (float)((float)avatar.AttributeMatrix.Power.Value / 100.0f);
+        float power = (float)((float)avatar.AttributeMatrix.Power.Value / 100.0f);
         float skill = (float)((float)avatar.AttributeMatrix.Agility.Value / 100.0f);
         float endurance = (float)((float)avatar.AttributeMatrix.Endurance.Value / 100.0f);
         float speed = (float)((float)avatar.AttributeMatrix.Speed.Value / 100.0f);
 
-        _instance._power = Mathf.Lerp(_instance.minPower, _instance.maxPower, uhhh);
+        _instance._power = Mathf.Lerp(_instance.minPower, _instance.maxPower, power);
         _instance._skill = Mathf.Lerp(_instance.minSkill, _instance.maxSkill, skill);
         _instance._endurance = Mathf.Lerp(_instance.minEndurance, _instance.maxEndurance, endurance);
         _instance._speed = Mathf.Lerp(_instance.minSpeed, _instance.maxSpeed, speed);
@@ -957,7 +957,7 @@ public class TdRunner : MonoBehaviour {
         _instance._speedAnimationFactor = speed * 0.5f;
 
         Debug.Log("Avatar Stats:");
-        Debug.Log("Power: " + BasePower + " --- " + uhhh);
+        Debug.Log("Power: " + BasePower + " --- " + power);
         Debug.Log("Speed: " + BaseSpeed+ " --- " + speed);
         Debug.Log("Endurance: " + BaseEndurance+ " --- " + endurance);
         Debug.Log("Skill: " + BaseSkill + " --- " + skill);

@@ -218,10 +218,10 @@ public class TdShooter : MonoBehaviour
 	{
 		Debug.Log ("start");
         targetMarker.SetActive(false);
-		GameObject male = avatar.GetActiveGender();
-		if (male != null)
+		GameObject activeGender = avatar.GetActiveGender();
+		if (activeGender != null)
 		{
-			animCtrl = male.GetComponent ("TD_Avatar_Anim_Controller") as TD_Avatar_Anim_Controller;
+			animCtrl = activeGender.GetComponent ("TD_Avatar_Anim_Controller") as TD_Avatar_Anim_Controller;
 		}
 	}
 	

@@ -67,7 +67,7 @@ public class TdShooterInput : MonoBehaviour
         TdShooter.SetAngle(Mathf.Clamp(_instance.curAngle, -1, 1));
 
 		_instance._turnUpdate = false;
-		_instance.BegingTurning("left");
+		_instance.BeginTurning("left");
         
 		
 	}
@@ -80,7 +80,7 @@ public class TdShooterInput : MonoBehaviour
 
 
 		_instance._turnUpdate = false;
-		_instance.BegingTurning("right");
+		_instance.BeginTurning("right");
         
 	}
 	
@@ -89,7 +89,7 @@ public class TdShooterInput : MonoBehaviour
 		_instance = this;
 	}
 	
-	private void BegingTurning(string dir)
+	private void BeginTurning(string dir)
 	{
 		// Cancels a pending UpdateTurn so that only the latest press can start a continuous turn.
 		CancelInvoke("UpdateTurn");
@@ -195,7 +195,7 @@ public class TdShooterInput : MonoBehaviour
         Debug.Log(startPos);
 
         Debug.Log("OnDragBegin");
-        if (isInKickTappingSection(Input.mousePosition))
+        if (isInShootingSection(Input.mousePosition))
         {
             _dragging = true;
             _dragStart = startPos;
@@ -208,14 +208,14 @@ public class TdShooterInput : MonoBehaviour
         {
             return;
         }
-        if (isInKickTappingSection(Input.mousePosition))
+        if (isInShootingSection(Input.mousePosition))
         {
             _dragging = true;
             _dragStart = Input.mousePosition;
             TdShooter.Jump();
         }
     }
-    bool isInKickTappingSection(Vector3 tapPos)
+    bool isInShootingSection(Vector3 tapPos)
     {
         // Input is ignored while the game is paused with timeScale 0.
         if (Time.timeScale == 0)
