@@ -27,7 +27,7 @@ public class TdBallPasser : MonoBehaviour {
       _target = to;
       // Awake normally fills this; it is looked up again here in case it is still null.
       if( _animCtrl == null){
-         _animCtrl = _animCtrl = GetComponent<TD_Trunker_Anim_Controller>();
+         _animCtrl = GetComponent<TD_Trunker_Anim_Controller>();
       }
 
 

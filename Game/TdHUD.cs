@@ -300,12 +300,11 @@ public class TdHUD : MonoBehaviour
     /// </summary>
     private static void UpdateMaxDistance()
     {
-        int distance = _instance._allTimeBestDistance;
         if (_instance._allTimeBestDistance <= 6000)
         {
             _instance.SetMaxDistance(6000);
         }
-        else if (distance >= _instance._maxDistance)
+        else if (_instance._allTimeBestDistance >= _instance._maxDistance)
         {
             _instance.SetMaxDistance(_instance._maxDistance * 2);
         }
@@ -2373,7 +2372,6 @@ public class TdHUD : MonoBehaviour
     public void Button_UnPausePowerBand()
     {
         Button_UnPause();
-        int mute = -1;
         Time.timeScale = 1.0f;
 
         // Only the end of a shooting stage advances the round. Resuming from a mid-round power

@@ -52,8 +52,7 @@ public class TdRunner : MonoBehaviour {
 
 	public static int CurrentAnimationState{
 		get {
-			int anim = _instance.animCtrl.GetCurrentState();
-			return anim;
+			return _instance.animCtrl.GetCurrentState();
 		}
 	}
 	
@@ -767,8 +766,7 @@ public class TdRunner : MonoBehaviour {
 	}
 
 	public static void AddHealth(int amount, bool bonuseffect = true) {
-		int amt = amount;
-		_instance._curHealth += amt;
+		_instance._curHealth += amount;
 		Debug.Log("add health "+ _instance._curHealth);
 		// Health is capped at 100 + BasePower*100, the same value ResetHealth sets. Example:
 		// BasePower 0.5 caps at 150.
@@ -777,7 +775,7 @@ public class TdRunner : MonoBehaviour {
 		TdHUD.SetHealth(_instance._curHealth, bonuseffect);
 
 		if(bonuseffect)
-			TdHUD.BonusMessage("Bonus Health +"+amt);
+			TdHUD.BonusMessage("Bonus Health +"+amount);
 	}
 	
 	public static void AddDistance(int amount) {
@@ -940,10 +938,10 @@ public class TdRunner : MonoBehaviour {
 
 	public static void SetBaseStats(){
         MiveVik.Data.Entities.Output.Account.Avatar avatar = ServiceManager.GetCurrentAvatar();
-        float power = (float)((float)avatar.AttributeMatrix.Power.Value / 100.0f);
-        float skill = (float)((float)avatar.AttributeMatrix.Agility.Value / 100.0f);
-        float endurance = (float)((float)avatar.AttributeMatrix.Endurance.Value / 100.0f);
-        float speed = (float)((float)avatar.AttributeMatrix.Speed.Value / 100.0f);
+        float power = avatar.AttributeMatrix.Power.Value / 100.0f;
+        float skill = avatar.AttributeMatrix.Agility.Value / 100.0f;
+        float endurance = avatar.AttributeMatrix.Endurance.Value / 100.0f;
+        float speed = avatar.AttributeMatrix.Speed.Value / 100.0f;
 
         _instance._power = Mathf.Lerp(_instance.minPower, _instance.maxPower, power);
         _instance._skill = Mathf.Lerp(_instance.minSkill, _instance.maxSkill, skill);
@@ -967,7 +965,7 @@ public class TdRunner : MonoBehaviour {
 	
 	public static void SetSpeedStats(){
         MiveVik.Data.Entities.Output.Account.Avatar avatar = ServiceManager.GetCurrentAvatar();
-        float speed = (float)((float)avatar.AttributeMatrix.Speed.Value / 100.0f);
+        float speed = avatar.AttributeMatrix.Speed.Value / 100.0f;
         _instance._speed = Mathf.Lerp(_instance.minSpeed, _instance.maxSpeed, speed);
 		_instance._speed *= (1+(TdCompleteGame.TotalRound/10));
         _instance._speedAnimationFactor = speed * 0.5f;

@@ -75,8 +75,7 @@ public class TdRunnerGame : MonoBehaviour
             else {
                 // Random.Range with int bounds excludes the top, so this is 1 or 2, each half the
                 // time.
-                int _MoreChance = Random.Range(1,3);
-                switch(_MoreChance){
+                switch(Random.Range(1,3)){
                     case 1:
                     return string.Empty;
                     case 2:
@@ -248,9 +247,7 @@ public class TdRunnerGame : MonoBehaviour
     /// </summary>
     public static void AddCoin(int amount)
     {
-        string currency = "zoin";
-        double amount_given = 2;
-        SwrveComponent.Instance.CurrencyGiven(currency, amount_given);
+        SwrveComponent.Instance.CurrencyGiven("zoin", 2);
 
         ServiceManager.UpdateCoins(2);
         TdHUD.SetCoin(ServiceManager.GetCoins(),true);

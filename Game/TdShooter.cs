@@ -369,8 +369,7 @@ public class TdShooter : MonoBehaviour
 		_ball.rigidbody.isKinematic = false;
 		_ball.rigidbody.useGravity = true;
 		_ball.SendMessage ("ScaleBall");
-		Vector3 m = new Vector3(-2500,0,0);
-		_ball.rigidbody.AddTorque(m);
+		_ball.rigidbody.AddTorque(new Vector3(-2500,0,0));
         // Forward tilted up by launchAngle, the angle the speed is worked out for; VelocityChange
         // sets the speed directly without using mass.
         _ball.rigidbody.AddForce(Quaternion.AngleAxis(-launchAngle, transform.right) * transform.forward * initForce, ForceMode.VelocityChange);
@@ -422,9 +421,7 @@ public class TdShooter : MonoBehaviour
 		float n = Physics.gravity.y * x * x;
 		float d = 2f * c * c * (-y + x * Mathf.Tan(theta));
 
-		float v = Mathf.Sqrt( Mathf.Abs( n / d ) );
-		
-		return v;
+		return Mathf.Sqrt( Mathf.Abs( n / d ) );
 	}
 	
 	private void PositionMarker()

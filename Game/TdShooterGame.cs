@@ -82,8 +82,8 @@ public class TdShooterGame : MonoBehaviour
 		_blockers = TdCourt.BlockerPattern;
 		
 		
-		_instance.ballPasserParent.transform.localPosition = (Vector3) _hoopLoc.trunkerLocation.localPosition;
-		_instance.ballPasserParent.transform.localRotation = (Quaternion) _hoopLoc.trunkerLocation.localRotation;
+		_instance.ballPasserParent.transform.localPosition = _hoopLoc.trunkerLocation.localPosition;
+		_instance.ballPasserParent.transform.localRotation = _hoopLoc.trunkerLocation.localRotation;
         // The ball passer position is told apart by its object name, so renaming that object in
         // the scene changes shot_side.
         if (_hoopLoc.trunkerLocation.name == "Trunker_Position 2"){

@@ -68,12 +68,10 @@ public class TdSpringboard : TdObstacle
             GameObject character;
             TdRunner.AssumeControl(out character, out _body);
 
-            iTween.EaseType type = easeType;
-
             iTween.MoveTo(character, iTween.Hash(
                 "position", target.position,
                 "time", this.time,
-                "easetype", type,
+                "easetype", easeType,
                 "delay", this.delay));
 
             if (avatarAction != string.Empty)
