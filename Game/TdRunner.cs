@@ -506,7 +506,7 @@ public class TdRunner : MonoBehaviour {
 			}else{
 				_instance._positionGoTo = TrackPosition.Center;
 			}
-			_instance.Invoke("RunnerGoLeft", _instance.dodgeTime * 0.5f);
+			_instance.Invoke("RunnerGoLeft", DodgeTime);
 		}else if(to == State.DodgeRight && _instance._position != TrackPosition.Right) {
 			_instance._dodgeTimeEllapsed = 0;
 			if(_instance._position == TrackPosition.Center){
@@ -514,7 +514,7 @@ public class TdRunner : MonoBehaviour {
 			}else{
 				_instance._positionGoTo = TrackPosition.Center;
 			}
-			_instance.Invoke("RunnerGoRight", _instance.dodgeTime * 0.5f);
+			_instance.Invoke("RunnerGoRight", DodgeTime);
 		}else if( to == State.Duck || to == State.Jump ){
 			_instance._state = to;
 			_instance.animCtrl.condition = "Dodge";
@@ -678,8 +678,7 @@ public class TdRunner : MonoBehaviour {
 			// Health is zeroed first so the refill lands on exactly the endurance-based amount, no
 			// matter how far below zero it fell. AddHealth still clamps it to the power-based cap.
 			_instance._curHealth = 0;
-			// Refill amount is 100 + BaseEndurance; the 1f factor leaves it unchanged.
-			AddHealth( (int)((100 + (int) BaseEndurance) * 1f), false);
+			AddHealth(BaseHealth, false);
 			TdHUD.BonusMessage("Extra Life!");
 			
 			Dictionary<string, string> tags = new Dictionary<string, string>();
