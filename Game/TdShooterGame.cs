@@ -77,7 +77,7 @@ public class TdShooterGame : MonoBehaviour
 		}
 		
 		_hoopLoc = TdCourt.HoopLocation;
-		// Read here, but no code shown uses _scoreMod.
+		// Kept, but nothing reads _scoreMod.
 		_scoreMod = TdCourt.ScoreMod * 10f;
 		_blockers = TdCourt.BlockerPattern;
 		
