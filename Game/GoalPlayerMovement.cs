@@ -1857,7 +1857,7 @@ yield return new WaitForSeconds(1.25f);
 			
 			// Mute state is kept in MUTED, 1 meaning muted. Both the listener pause and its volume
 			// are switched together.
-			if(PlayerPrefs.GetInt("MUTED", (int)ff) == 1) //unmute this bitch
+			if(PlayerPrefs.GetInt("MUTED", ff) == 1) //unmute this bitch
 				{
 					AudioListener.pause = false;
 					AudioListener.volume = 1.0f;
@@ -1883,7 +1883,7 @@ yield return new WaitForSeconds(1.25f);
 		public virtual void GUI_UpdateSound()
 		{
 				int mm=0;
-				if(PlayerPrefs.GetInt("MUTED", (int)mm) == 1)
+				if(PlayerPrefs.GetInt("MUTED", mm) == 1)
 				{
 					AudioListener.pause = true;
 					AudioListener.volume = 0f;

@@ -67,20 +67,20 @@ public class GoalPlayerMovement1 : MonoBehaviour
 	
 	void Start () 
 	{
-		handLeft = (GameObject)GameObject.Find("HandLeft");
-		handRight = (GameObject)GameObject.Find("HandRight");
-		goalDetect = (GameObject)GameObject.Find("GoalDetector");
-		blockDetect = (GameObject)GameObject.Find("BlockDetector");
+		handLeft = GameObject.Find("HandLeft");
+		handRight = GameObject.Find("HandRight");
+		goalDetect = GameObject.Find("GoalDetector");
+		blockDetect = GameObject.Find("BlockDetector");
 		
-		spawnPoint = (GameObject)GameObject.Find("SpawnOrigin");
-		fakeBall = (GameObject)GameObject.Find("ball2");
-		crowd = (GameObject)GameObject.Find("crowd_LF");
-		rightCrowd = (GameObject)GameObject.Find("crowd_RF");
-		arrow = (GameObject)GameObject.Find("arrow");
-		kickAim = (GameObject)GameObject.Find("kickAim");
+		spawnPoint = GameObject.Find("SpawnOrigin");
+		fakeBall = GameObject.Find("ball2");
+		crowd = GameObject.Find("crowd_LF");
+		rightCrowd = GameObject.Find("crowd_RF");
+		arrow = GameObject.Find("arrow");
+		kickAim = GameObject.Find("kickAim");
 		if(monster == null)
 		{
-			monster = (GameObject)GameObject.Find("monster");
+			monster = GameObject.Find("monster");
 		}
 		animation.wrapMode = WrapMode.Loop;
 		animation.Stop();
