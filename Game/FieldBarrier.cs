@@ -11,7 +11,6 @@ public class FieldBarrier : MonoBehaviour
 		// Looks up the object by the entering collider's name, so that name must be unique in the
 		// scene.
 		var femalePlayer = GameObject.Find(other.name);
-		var malePlayer = GameObject.Find("SoccerPlayer");
 		
 		// Only the player has the controller; a ball or anything else passing the barrier is left alone.
 		if (femalePlayer.GetComponent("PlayerControllerNew") != null)

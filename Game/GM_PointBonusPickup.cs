@@ -120,7 +120,6 @@ public class GM_PointBonusPickup : MonoBehaviour
 
 		else
 		{
-			int shieldTime = 3;
 			player.ApplyShield();
 		}
 	}

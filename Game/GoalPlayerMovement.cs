@@ -483,15 +483,14 @@ public virtual void ExtraLifeCallBack()
 		PowerUpIcon.renderer.material.mainTexture = PowerUpTexture;
 		
 		iceBallAmt = PlayerPrefs.GetInt("Item_Iceball",0);
-		int ccv =iceBallAmt;
 		// Counts above 99 are shown as "99+".
-		if(ccv > 99)
+		if(iceBallAmt > 99)
 		{
 		PowerUpText.Text = "99+";
 		}
 		else
 		{
-		PowerUpText.Text = ccv.ToString();
+		PowerUpText.Text = iceBallAmt.ToString();
 		}
 		
 		GameMenuManager.RemoveLoader();
@@ -658,7 +657,6 @@ public virtual void ExtraLifeCallBack()
 	{
 		
 		
-		var CanDoIt = true;
 		
 			if(endGame != 1)
 			{
@@ -704,7 +702,7 @@ public virtual void ExtraLifeCallBack()
 
 	// An armed ice ball replaces the normal shot once and is then disarmed. It aims at the monster
 	// through iceTarget, with 3× forward force and mass 10.
-	if(ForceSpecialKick == CanDoIt)
+	if(ForceSpecialKick)
 {
 	soundHelper02.PlayOneShot(kicking, 0.55f);	
 	iceBall = (GameObject)Instantiate(iceballClone, new Vector3(spawnPoint.transform.position.x, spawnPoint.transform.position.y + 0.25f, spawnPoint.transform.position.z + 0.5f), iceTarget.transform.rotation);
@@ -776,8 +774,7 @@ else
 	{
 		
 		// If an ice ball is already armed, this returns so a second press does not use up another.
-		var DoIt = true;
-		if(ForceSpecialKick == DoIt)
+		if(ForceSpecialKick)
 			return;
 		
 		iceBallAmt = PlayerPrefs.GetInt("Item_Iceball",0);
@@ -974,7 +971,6 @@ yield return new WaitForSeconds(1.25f);
 
 	public virtual void Update()
 	{
-		bool iv=true;
 		// BtnMuteHit is cleared every frame so GUI_ToggleSound acts at most once per frame.
 		BtnMuteHit=false;
 		// While the continue screen is up or the end screen has been shown, the whole frame's
@@ -1011,7 +1007,7 @@ yield return new WaitForSeconds(1.25f);
 			RemoveShield();
 		}
 		
-		if(ForceSpecialKick == iv)
+		if(ForceSpecialKick)
 		{
 		if(gender == 1 || lostGame == 1)			
 		fakeBallFemale.renderer.material.mainTexture = iceBallTexture;
@@ -1849,15 +1845,13 @@ yield return new WaitForSeconds(1.25f);
 		// sound
 		public virtual void GUI_ToggleSound()
 		{
-			bool dd=true;
-			int ff=0;
-			if(BtnMuteHit == dd)
+			if(BtnMuteHit)
 				return;
 			
 			
 			// Mute state is kept in MUTED, 1 meaning muted. Both the listener pause and its volume
 			// are switched together.
-			if(PlayerPrefs.GetInt("MUTED", ff) == 1) //unmute this bitch
+			if(PlayerPrefs.GetInt("MUTED", 0) == 1) //unmute this bitch
 				{
 					AudioListener.pause = false;
 					AudioListener.volume = 1.0f;
@@ -1882,8 +1876,7 @@ yield return new WaitForSeconds(1.25f);
 
 		public virtual void GUI_UpdateSound()
 		{
-				int mm=0;
-				if(PlayerPrefs.GetInt("MUTED", mm) == 1)
+				if(PlayerPrefs.GetInt("MUTED", 0) == 1)
 				{
 					AudioListener.pause = true;
 					AudioListener.volume = 0f;

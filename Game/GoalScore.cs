@@ -16,14 +16,12 @@ public class GoalScore : MonoBehaviour {
 	
 	public void OnTriggerEnter ( Collider other  )
 	{
-		bool ballhit = true;
 		goalactive = 1;
 		
 		if(goalactive == 1)
 		{
-			// Counts a goal only when the cloned ball's DestroyMe reports it was hit, since
-			// ballhit is always true.
-			if(other.name == "SoccerGoalPhysics(Clone)" && other.gameObject.GetComponent<DestroyMe>().GotHit() == ballhit)
+			// Counts a goal only when the cloned ball's DestroyMe reports it was hit.
+			if(other.name == "SoccerGoalPhysics(Clone)" && other.gameObject.GetComponent<DestroyMe>().GotHit())
 			{
 				Debug.Log("Scored!");
 				(player.GetComponent("GoalPlayerMovement") as GoalPlayerMovement).scored = 1;

@@ -123,9 +123,8 @@ public class MaleGoalController : MonoBehaviour {
                 // Clamps x at -2 so one frame's step cannot overshoot the left limit.
                 if (this.transform.position.x < -2)
                 {
-                    var blocka = -2;
                     var blockal = this.transform.position;
-                    blockal.x = blocka;
+                    blockal.x = -2;
                     this.transform.position = blockal;
                 }
 
@@ -159,9 +158,8 @@ public class MaleGoalController : MonoBehaviour {
 
                 if (this.transform.position.x > 2)
                 {
-                    var blocky = 2;
                     var blockz = this.transform.position;
-                    blockz.x = blocky;
+                    blockz.x = 2;
                     this.transform.position = blockz;
                 }
 

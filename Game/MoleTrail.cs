@@ -381,9 +381,8 @@ public class MoleTrail : MonoBehaviour {
 			foreach(Transform child in transform) {
 
 				if(child.GetComponent("moleHit") ) {
-					var c = -2;
 					Vector3 childPos = child.transform.position;
-					childPos.y = c;
+					childPos.y = -2;
 					child.transform.position = childPos;	
 				}
 			}
@@ -409,9 +408,8 @@ public class MoleTrail : MonoBehaviour {
 			foreach(Transform child in transform) {
 
 				if(child.GetComponent("moleHit") ) {
-					var c = 0;
 					Vector3 childPos = child.transform.position;
-					childPos.y = c;
+					childPos.y = 0;
 					child.transform.position = childPos;	
 				}
 			}

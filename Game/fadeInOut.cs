@@ -53,16 +53,14 @@ public class fadeInOut : MonoBehaviour
 	void Update () 
 	{
 		
-		var stageTimer = true;
-		
-		if(((player.GetComponent("PlayerControllerNew") as PlayerControllerNew).loadlevel == 1) && checkEndgame == stageTimer)
+		if(((player.GetComponent("PlayerControllerNew") as PlayerControllerNew).loadlevel == 1) && checkEndgame)
 		{
 			stage1Completed = true;
 		}
 		
 		// This holds every frame after completion, so a new fadeOut coroutine starts each frame
 		// until the first one clears the flag two seconds later.
-		if(stage1Completed == stageTimer)
+		if(stage1Completed)
 		{
 			StartCoroutine(fadeOut());
 		}
