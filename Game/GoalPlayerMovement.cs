@@ -502,7 +502,7 @@ public virtual void ExtraLifeCallBack()
 		
 		// Avatar gender 2 selects the female body (gender 1). Any other value falls back to the
 		// male body (gender 0).
-		if(2 == ServiceManager.GetCurrentAvatarGender())
+		if(Gender.FEMALE == ServiceManager.GetCurrentAvatarGender())
 		{ 
 			
 			femaleAvatar.SetActive(true);
