@@ -10,11 +10,11 @@ public class FieldBarrier : MonoBehaviour
 		
 		// Looks up the object by the entering collider's name, so that name must be unique in the
 		// scene.
-		var femalePlayer = GameObject.Find(other.name);
+		var enteringObject = GameObject.Find(other.name);
 		
 		// Only the player has the controller; a ball or anything else passing the barrier is left alone.
-		if (femalePlayer.GetComponent("PlayerControllerNew") != null)
-			(femalePlayer.GetComponent("PlayerControllerNew") as PlayerControllerNew).outofbounds = 1;
+		if (enteringObject.GetComponent("PlayerControllerNew") != null)
+			(enteringObject.GetComponent("PlayerControllerNew") as PlayerControllerNew).outofbounds = 1;
 	}
 	
 	public virtual void Main()

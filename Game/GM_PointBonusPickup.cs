@@ -95,25 +95,25 @@ public class GM_PointBonusPickup : MonoBehaviour
 		
 		if (type == 1)
 		{
-			int _optimizedPoints = 50;
+			int bonusPoints = 50;
 			
-			int _bonusPointsCount = PlayerPrefs.GetInt("Bonus Points", 1);
+			int bonusPointsLevel = PlayerPrefs.GetInt("Bonus Points", 1);
 			
 			// The stored level scales the base 50: level 2 gives 100, 3 gives 200, 4 gives 300,
 			// and any other value keeps 50.
-			if(_bonusPointsCount == 2 ){
-				_optimizedPoints *= 2;
+			if(bonusPointsLevel == 2 ){
+				bonusPoints *= 2;
 			}
-			else if(_bonusPointsCount == 3 ){
-				_optimizedPoints *= 4;
+			else if(bonusPointsLevel == 3 ){
+				bonusPoints *= 4;
 			}
-			else if(_bonusPointsCount == 4){
-				_optimizedPoints *= 6;
+			else if(bonusPointsLevel == 4){
+				bonusPoints *= 6;
 			}
 			
-			player.BonusMessage("BONUS POINTS! +" + _optimizedPoints.ToString());
+			player.BonusMessage("BONUS POINTS! +" + bonusPoints.ToString());
 			
-			player.playerScore = player.playerScore + _optimizedPoints;
+			player.playerScore = player.playerScore + bonusPoints;
 			
 			GameMenuManager.SetScore(player.playerScore);
 		}

@@ -992,18 +992,18 @@ yield return new WaitForSeconds(1.25f);
 		if(shieldOn == true)
 		{
 		currentSheildTime+=Time.deltaTime;
-		float timeWarp= totalSheildTime;
+		float shieldTime= totalSheildTime;
 		// The shield lasts 4 s at speed level 1. Level 2 gives 8 s, level 3 gives 16 s, and level
 		// 4 gives 24 s. Any other stored value keeps 4 s.
 		int speedLevel = PlayerPrefs.GetInt("Speed Boost", 1);
 		if(speedLevel == 2)
-			timeWarp = timeWarp*2;
+			shieldTime = shieldTime*2;
 		if(speedLevel == 3)
-			timeWarp = timeWarp*4;
+			shieldTime = shieldTime*4;
 		if(speedLevel == 4)
-			timeWarp = timeWarp*6;
+			shieldTime = shieldTime*6;
 			
-		if(currentSheildTime >= timeWarp)
+		if(currentSheildTime >= shieldTime)
 			RemoveShield();
 		}
 		
@@ -1484,8 +1484,8 @@ yield return new WaitForSeconds(1.25f);
 		{
 			// This counts consecutive finishes below three stars. A three-star finish resets it to
 			// 0.
-			int NoHitCounter = PlayerPrefs.GetInt("PM_CONSNO3STAR",0);
-			PlayerPrefs.SetInt("PM_CONSNO3STAR", NoHitCounter +1);
+			int no3StarCount = PlayerPrefs.GetInt("PM_CONSNO3STAR",0);
+			PlayerPrefs.SetInt("PM_CONSNO3STAR", no3StarCount +1);
 		}
 		
 		GameMenuManager.BringIn("Level Complete Panel");

@@ -491,10 +491,10 @@ public class GoalPlayerMovement1 : MonoBehaviour
 					break;
 					// Report that a finger has been lifted from the screen
 					case TouchPhase.Ended:
-    					float swipeTime02 = Time.time - swipeTime;
+    					float swipeDuration = Time.time - swipeTime;
     					float swipeDist = (touch.position - swipePos).magnitude;
     				
-		                if (couldBeSwipe && (swipeTime02 < maxSwipeTime) && (swipeDist > minSwipeDist))
+		                if (couldBeSwipe && (swipeDuration < maxSwipeTime) && (swipeDist > minSwipeDist))
 		                {
 							Debug.Log("Swiping!");
 		          		}

@@ -109,10 +109,10 @@ public class MaleGoalController : MonoBehaviour {
             {
                 // Moves left at 1.75 units per second; at 60 fps that is about 0.029 units a
                 // frame.
-                var vel = this.transform.position.x - 1.75f * Time.deltaTime;
-                var bloc = this.transform.position;
-                bloc.x = vel;
-                this.transform.position = bloc;
+                var leftX = this.transform.position.x - 1.75f * Time.deltaTime;
+                var leftPos = this.transform.position;
+                leftPos.x = leftX;
+                this.transform.position = leftPos;
 
                 // Spins the fake ball about z at 25 degrees per second.
                 var fakeRotate = fakeBall.transform.eulerAngles.z - 25 * Time.deltaTime;
@@ -123,9 +123,9 @@ public class MaleGoalController : MonoBehaviour {
                 // Clamps x at -2 so one frame's step cannot overshoot the left limit.
                 if (this.transform.position.x < -2)
                 {
-                    var blockal = this.transform.position;
-                    blockal.x = -2;
-                    this.transform.position = blockal;
+                    var clampedPos = this.transform.position;
+                    clampedPos.x = -2;
+                    this.transform.position = clampedPos;
                 }
 
 
@@ -146,10 +146,10 @@ public class MaleGoalController : MonoBehaviour {
             // Mirror of the left dribble, with the range limited to x of 2 or less.
             if (this.transform.position.x < 2)
             {
-                var varel = this.transform.position.x + 1.75f * Time.deltaTime;
-                var blocr = this.transform.position;
-                blocr.x = varel;
-                this.transform.position = blocr;
+                var rightX = this.transform.position.x + 1.75f * Time.deltaTime;
+                var rightPos = this.transform.position;
+                rightPos.x = rightX;
+                this.transform.position = rightPos;
 
                 var fakeRotate = fakeBall.transform.eulerAngles.z + 25 * Time.deltaTime;
                 var fakeRot = fakeBall.transform.eulerAngles;
@@ -158,9 +158,9 @@ public class MaleGoalController : MonoBehaviour {
 
                 if (this.transform.position.x > 2)
                 {
-                    var blockz = this.transform.position;
-                    blockz.x = 2;
-                    this.transform.position = blockz;
+                    var clampedPos = this.transform.position;
+                    clampedPos.x = 2;
+                    this.transform.position = clampedPos;
                 }
 
                 Body.animation["dribbleRight"].speed = 1.35f;
