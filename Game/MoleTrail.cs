@@ -30,7 +30,7 @@ public class MoleTrail : MonoBehaviour {
 	public GameObject iceBallObj;
 	public GameObject iceBallClone;
 
-	public PlayerControllerNew playerScore;
+	public PlayerControllerNew playerController;
 	public int scored;
 	public AudioClip[] screams;
 	public AudioClip[] farts;
@@ -129,7 +129,7 @@ public class MoleTrail : MonoBehaviour {
 		iceBall.SetActive(false);
 		
 		player = GameObject.Find("Avatar");		
-		playerScore = player.GetComponent("PlayerControllerNew") as PlayerControllerNew;
+		playerController = player.GetComponent("PlayerControllerNew") as PlayerControllerNew;
 		
 		moleSpeed = Random.Range(2f, 5f);
 		
@@ -154,14 +154,14 @@ public class MoleTrail : MonoBehaviour {
 		// while the player's count of them is under its limit. Each one raises that count here, at
 		// spawn.
 		if(hitPoints < 200 && fartChance == 0)
-			if(playerScore.fartMoleCnt < playerScore.fartMoleLmt) {
+			if(playerController.fartMoleCnt < playerController.fartMoleLmt) {
 				partFart.particleSystem.Play();
 				iceBall.SetActive(false);
 				partFart.particleSystem.emissionRate = 8;
 				partFart.particleSystem.startLifetime = 1; 
 				partFart.particleSystem.startSpeed = 0.5f;
 				fartState = 1;
-				playerScore.fartMoleCnt = playerScore.fartMoleCnt + 1;
+				playerController.fartMoleCnt = playerController.fartMoleCnt + 1;
 				moleBody.renderer.material.SetColor("_Color", Color.green*5);
 			} else {
 				fartState = 0;
@@ -219,8 +219,8 @@ public class MoleTrail : MonoBehaviour {
 			digCheck = 1;
 			
 			if(popUp!=1) {
-				transform.position =  new Vector3(transform.position.x, transform.position.y, transform.position.z-1.5f*Time.deltaTime*playerScore.gameSpeedInit);
-				animation["swim"].speed = 0.5f*playerScore.gameSpeedInit;
+				transform.position =  new Vector3(transform.position.x, transform.position.y, transform.position.z-1.5f*Time.deltaTime*playerController.gameSpeedInit);
+				animation["swim"].speed = 0.5f*playerController.gameSpeedInit;
 				animation.Play("swim");
 				// It grows each frame, stopping once x reaches 1.1. All three axes grow together,
 				// so y and z follow x.
@@ -243,7 +243,7 @@ public class MoleTrail : MonoBehaviour {
 	public virtual IEnumerator scrollMole() {
 		
 		popUp = 1;		
-		transform.Translate((Vector3.left*xMod+Vector3.forward)*Time.deltaTime*moleSpeed*playerScore.gameSpeedInit);			
+		transform.Translate((Vector3.left*xMod+Vector3.forward)*Time.deltaTime*moleSpeed*playerController.gameSpeedInit);			
 		yield return new WaitForSeconds(2);	
 		
 		if(!(transform.position.z <= 6)) {	
@@ -269,7 +269,7 @@ public class MoleTrail : MonoBehaviour {
 			
 			popCheck =1;
 			
-			transform.position =  new Vector3(transform.position.x, transform.position.y, transform.position.z-1.5f*Time.deltaTime*playerScore.gameSpeedInit);
+			transform.position =  new Vector3(transform.position.x, transform.position.y, transform.position.z-1.5f*Time.deltaTime*playerController.gameSpeedInit);
 			animation.wrapMode = WrapMode.ClampForever;
 			animation.CrossFade("popOut");
 			
@@ -426,9 +426,9 @@ public class MoleTrail : MonoBehaviour {
 	
 	public virtual void addPoints(int points) {
 		
-		playerScore.playerScore = playerScore.playerScore + points;
+		playerController.playerScore = playerController.playerScore + points;
 		
-		GameMenuManager.SetScore(playerScore.playerScore);
+		GameMenuManager.SetScore(playerController.playerScore);
 		
 		// One hit point marks the mole as scored. moleEscape and moleRunAway check for values
 		// above 1 to tell it apart from a mole that was never struck down.
@@ -439,7 +439,7 @@ public class MoleTrail : MonoBehaviour {
 		disappear = 1;
 		scored = 0;
 		
-		Debug.Log("Score: " + playerScore.playerScore);
+		Debug.Log("Score: " + playerController.playerScore);
 	}
 	
 	public virtual void playScream() {
@@ -530,7 +530,7 @@ public class MoleTrail : MonoBehaviour {
 		
 		// The destroy waits a second. At the level's end the rest of Update still runs this frame;
 		// without a player it stops here.
-		if(playerScore.loadlevel == 1 || PlayerControllerNew.Instance == null)
+		if(playerController.loadlevel == 1 || PlayerControllerNew.Instance == null)
 			Destroy(gameObject, 1);
 		if(PlayerControllerNew.Instance == null)
 			return;
@@ -640,7 +640,7 @@ public class MoleTrail : MonoBehaviour {
 		// A mole that reaches z 0 has got past the player. It adds 20 points and is destroyed at
 		// once.
 		if(this.transform.position.z <= 0) {
-			playerScore.playerScore += 20;
+			playerController.playerScore += 20;
 			Destroy(this.gameObject);
 		}
 	}
