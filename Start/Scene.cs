@@ -137,7 +137,7 @@ public abstract class Scene
 	/// <summary>
 	/// The pop-ups (PlayerMessaging), their panels hidden: the message panel with its title and text, OK and close
 	/// buttons, the continue panel and the coin screen with its close button. names: the close button, the continue
-	/// panel, the coin screen, the title and the text. The goal game's (goal) make the texts last, have Continue and
+	/// panel, the coin screen, the title and the text. The goal game's (goal) have Continue and
 	/// Give Up buttons in the continue panel and a renderer on each button.
 	/// </summary>
 	protected static PlayerMessaging Messaging(string name, Transform parent, bool goal, params string[] names)
@@ -145,7 +145,8 @@ public abstract class Scene
 		var messages = Add<PlayerMessaging>(name, parent);
 		Transform message = Panel("Message", messages.transform);
 		messages.MessagePanel = message.gameObject;
-		if (!goal) Texts(messages, names[3], names[4]);
+		messages.TitleText = Add<SpriteText>(names[3], message);
+		messages.MessageText = Add<SpriteText>(names[4], message);
 		Button(Obj("OK", message), messages, "Button_Ok", goal);
 		messages.CloseButton = Button(Obj(names[0], message), messages, "Button_Close", goal);
 		messages.ContinuePanel = Panel(names[1], messages.transform).gameObject;
@@ -156,13 +157,6 @@ public abstract class Scene
 		}
 		messages.CoinsPanel = Panel(names[2], messages.transform).gameObject;
 		Button(Obj("Close Coins", messages.CoinsPanel.transform), messages, "Button_Close", goal);
-		if (goal) Texts(messages, names[3], names[4]);
 		return messages;
-	}
-
-	static void Texts(PlayerMessaging messages, string title, string text)
-	{
-		messages.TitleText = Add<SpriteText>(title, messages.MessagePanel.transform);
-		messages.MessageText = Add<SpriteText>(text, messages.MessagePanel.transform);
 	}
 }
